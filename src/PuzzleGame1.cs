@@ -31,6 +31,11 @@ namespace PuzzleGame
 
         internal static bool debugBool = false;
 
+        /// <summary>
+        /// Line separator used by the tutorial texts.
+        /// </summary>
+        internal static char newLine = '/';
+
         public bool isMouseDisplay = false;
 
         Texture2D mouseTexture;

@@ -194,7 +194,7 @@ namespace PuzzleGame.GameManagment
                     // The choice is written straight to the game loop's COLOURBLIND flag. This
                     // takes effect without any separate save step, and colorText reads it back
                     // later in the same Update.
-                    PuzzleGame1.Instance().mainScreen.mainGameLoop.COLOURBLIND = colorBlindnessHolder;
+                    Save(colorBlindnessHolder);
 
                 }
 
@@ -224,7 +224,7 @@ namespace PuzzleGame.GameManagment
                 {
 
                     colorBlindnessHolder = true;
-                    PuzzleGame1.Instance().mainScreen.mainGameLoop.COLOURBLIND = colorBlindnessHolder;
+                    Save(colorBlindnessHolder);
 
                 }
 
@@ -330,6 +330,19 @@ namespace PuzzleGame.GameManagment
         }
 
         /// <summary>
+        /// The live value the highlight follows.
+        /// </summary>
+        protected virtual bool Setting
+        {
+            get { return PuzzleGame1.Instance().mainScreen.mainGameLoop.COLOURBLIND; }
+        }
+
+        protected virtual void Save(bool value)
+        {
+            PuzzleGame1.Instance().mainScreen.mainGameLoop.COLOURBLIND = value;
+        }
+
+        /// <summary>
         /// Colors the text of the selected option
         /// white and the text of the other
         /// option black.
@@ -339,7 +352,7 @@ namespace PuzzleGame.GameManagment
 
             // The highlight is taken from the live game-loop flag, so it stays correct even if the
             // flag is changed somewhere other than this control.
-            if (PuzzleGame1.Instance().mainScreen.mainGameLoop.COLOURBLIND)
+            if (Setting)
             {
 
                 textColorLevel1 = Color.Black;

@@ -1,15 +1,11 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using PuzzleGame.GameObjects.Managers;
-using PuzzleGame.GameObjects.Managers.DynamicText;
-using PuzzleGame.GameManagment.Menu;
 using PuzzleGame.GameObjects;
-using PuzzleGame.GameManagment.DialogueModule;
 
 namespace PuzzleGame.GameManagment
 {

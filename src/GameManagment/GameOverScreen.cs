@@ -6,7 +6,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -847,8 +846,8 @@ namespace PuzzleGame.GameManagment
                             // timeCount * 50 in SetSores. Other rows show the difficulty rate.
                             if (scoreType == 4)
                             {
-                                Vector2 tempOrigin4 = PuzzleGame1.score23FontBold.MeasureString("50") / 2;
-                                classSprite.DrawString(PuzzleGame1.score23FontBold, "50", timesPositionX3, scoreColor, 0, tempOrigin4, 1, SpriteEffects.None, 1);
+                                Vector2 tempOriginRate = PuzzleGame1.score23FontBold.MeasureString("50") / 2;
+                                classSprite.DrawString(PuzzleGame1.score23FontBold, "50", timesPositionX3, scoreColor, 0, tempOriginRate, 1, SpriteEffects.None, 1);
                             }
                             else
                             {

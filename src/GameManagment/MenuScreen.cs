@@ -124,7 +124,7 @@ namespace PuzzleGame.GameManagment
 
             if (state.IsKeyDown(Keys.D2))
             {
-                PuzzleGame1.Instance().mainScreen.GameSounds.PlaySound("MenuRingClick");
+                PuzzleGame1.Instance().mainScreen.GameSounds.PlaySound("menuRingClick");
             }
 
             if (Keyboard.GetState().IsKeyDown(Keys.D1))

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
@@ -184,7 +183,7 @@ namespace PuzzleGame.GameManagment
 
             // On the intro screen, the player's music volume and mute settings are ignored.
             // MediaPlayer follows the intro screen's own volume, and voice is fixed at 0.5.
-            if (PuzzleGame1.Instance().mainScreen.currentScreen != Screens.Screen.IntroScreen)
+            if (PuzzleGame1.Instance().mainScreen.currentScreen != GameScreenController.Screens.Intro)
             {
                 MediaPlayer.Volume = PuzzleGame1.Instance().mainScreen.soundOptions.MusicVolume;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -234,6 +233,8 @@ namespace PuzzleGame.GameObjects
             // scene from slot 1. This must come after the switch away from the scene target,
             // because a texture still set as the render target cannot be bound.
             PuzzleGame1.Instance().GraphicsDevice.Textures[1] = sceneRenderTarget;
+            // The pass's Apply binds slot 1 from this parameter, so the scene is handed to it too.
+            parameters["BaseTexture"].SetValue(sceneRenderTarget);
 
 
             // Sized to the current viewport, so the final quad covers the area being drawn to.

@@ -231,4 +231,13 @@ namespace PuzzleGame.GameObjects
         }
         #endregion
     }
+
+    /// <summary>
+    /// Console.messages indexes of the hunters' attack messages.
+    /// </summary>
+    public enum ConsoleDisplayString
+    {
+        Attack_Trojan_Rm = 13, // "System Traced Infection..."
+        Attack_Shield_Rm = 15  // "Shield Sacrificed..."
+    }
 }

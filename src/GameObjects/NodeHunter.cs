@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
 using PuzzleGame.GameManagment;
-using PuzzleGame.GameParticles;
 
 namespace PuzzleGame.GameObjects
 {

@@ -3,7 +3,6 @@ namespace PuzzleGame.GameObjects
     using PuzzleGame.GameManagment;
     using PuzzleGame.GameObjects.Animation;
     using PuzzleGame.GameObjects.Managers;
-    using PuzzleGame.GameObjects.Nodes;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -12,7 +11,6 @@ namespace PuzzleGame.GameObjects
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using PuzzleGame.GameManagment.Screens;
-    using PuzzleGame.GameObjects.Effects;
     using PuzzleGame.GameManagment.Tutorials;
     using Microsoft.Xna.Framework.Content;
 
@@ -1029,6 +1027,8 @@ namespace PuzzleGame.GameObjects
                         PuzzleGame1.Instance().mainScreen._pointsListener.TimeLeft(0);
 
                         GameOverScreen.scoreTriger = true;
+
+                        PuzzleGame1.Instance().mainScreen.clock.start(0);
                     }
                 }
                            

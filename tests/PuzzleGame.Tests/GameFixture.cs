@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Xna.Framework;
+using PuzzleGame;
+using PuzzleGame.GameManagment;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PuzzleGame.Tests
+{
+    /// <summary>
+    /// Runs the real game on its own thread, the way Program starts it, under the X server of
+    /// xvfb-run. Tests read and change its state through Do, which runs on the game thread
+    /// between two frames, and press keys through xdotool as a player would.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        readonly ConcurrentQueue<Action> pending = new ConcurrentQueue<Action>();
+        readonly Thread thread;
+        Exception crash;
+
+        internal PuzzleGame1 Game;
+
+        public GameFixture()
+        {
+            // The game opens its text files relative to the working folder.
+            Environment.CurrentDirectory = AppContext.BaseDirectory;
+            var created = new ManualResetEventSlim();
+            thread = new Thread(() =>
+            {
+                try
+                {
+                    Game = new PuzzleGame1();
+                    Game.InactiveSleepTime = TimeSpan.Zero;
+                    Game.Components.Add(new Driver(Game, pending));
+                    created.Set();
+                    Game.Run();
+                }
+                catch (Exception e)
+                {
+                    crash = e;
+                    created.Set();
+                }
+            });
+            thread.Start();
+            created.Wait();
+            WaitUntil(g => g.mainScreen.IntroScreen != null, 60, "the intro screen");
+        }
+
+        /// <summary>Runs f on the game thread before the next frame's update.</summary>
+        internal T Do<T>(Func<PuzzleGame1, T> f)
+        {
+            var result = new TaskCompletionSource<T>();
+            pending.Enqueue(() =>
+            {
+                try { result.SetResult(f(Game)); }
+                catch (Exception e) { result.SetException(e); }
+            });
+            while (!result.Task.Wait(100))
+            {
+                if (crash != null || !thread.IsAlive)
+                {
+                    throw new InvalidOperationException("The game stopped", crash);
+                }
+            }
+            return result.Task.GetAwaiter().GetResult();
+        }
+
+        internal void Do(Action<PuzzleGame1> a)
+        {
+            Do(g => { a(g); return true; });
+        }
+
+        internal void WaitUntil(Func<PuzzleGame1, bool> condition, int seconds, string what)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!Do(condition))
+            {
+                if (watch.Elapsed.TotalSeconds > seconds)
+                {
+                    throw new TimeoutException("Waited " + seconds + " s for " + what);
+                }
+                Thread.Sleep(100);
+            }
+        }
+
+        internal GameScreenController.Screens Screen
+        {
+            get { return Do(g => g.mainScreen.currentScreen); }
+        }
+
+        /// <summary>Holds a key down in the game window for a few frames.</summary>
+        internal void Key(string key)
+        {
+            string title = Do(g => g.Window.Title);
+            Xdotool("search", "--name", title, "windowfocus", "--sync", "keydown", key);
+            Thread.Sleep(300);
+            Xdotool("keyup", key);
+        }
+
+        static void Xdotool(params string[] arguments)
+        {
+            var start = new ProcessStartInfo("xdotool") { UseShellExecute = false };
+            foreach (string argument in arguments)
+            {
+                start.ArgumentList.Add(argument);
+            }
+            using (var p = Process.Start(start))
+            {
+                p.WaitForExit();
+            }
+        }
+
+        /// <summary>From the intro (or wherever a test left the game) to the menu ring.</summary>
+        internal void ToMenu()
+        {
+            if (Screen == GameScreenController.Screens.Intro)
+            {
+                Key("Tab");
+                WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Message, 20, "the message screen");
+            }
+            if (Screen == GameScreenController.Screens.Message)
+            {
+                Key("F10");
+            }
+            else if (Screen != GameScreenController.Screens.Menu)
+            {
+                Do(g => g.mainScreen.currentScreen = GameScreenController.Screens.Menu);
+            }
+            WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 20, "the menu");
+        }
+
+        public void Dispose()
+        {
+            if (thread.IsAlive)
+            {
+                pending.Enqueue(() => Game.Exit());
+                thread.Join(20000);
+            }
+        }
+
+        /// <summary>Runs the queued test actions on the game thread.</summary>
+        class Driver : GameComponent
+        {
+            readonly ConcurrentQueue<Action> pending;
+
+            public Driver(Game game, ConcurrentQueue<Action> pending) : base(game)
+            {
+                this.pending = pending;
+            }
+
+            public override void Update(GameTime gameTime)
+            {
+                Action action;
+                while (pending.TryDequeue(out action))
+                {
+                    action();
+                }
+            }
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}
