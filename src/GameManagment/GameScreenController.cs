@@ -120,10 +120,12 @@ namespace PuzzleGame.GameManagment
                     UpdateGameover(gameTime);
                     break;
 
-                // The Options screen has no update case, so while it is current nothing but the
-                // options read and audio update runs.
                 case Screens.Intro:
                     UpdateIntro(gameTime);
+                    break;
+
+                case Screens.Options:
+                    UpdateOptions(gameTime);
                     break;
             }
 
@@ -145,6 +147,7 @@ namespace PuzzleGame.GameManagment
                     break;
 
                 case Screens.Menu:
+                case Screens.Options:
                     // Bloom is switched off for the menu; only the game-over case turns it back on
                     // and sets its values.
                     PuzzleGame1.Instance().mainBloomComponent.Visible = false;
@@ -164,9 +167,6 @@ namespace PuzzleGame.GameManagment
                     DrawMassage(classSprite);
                     classSprite.End();
                     PuzzleGame1.Instance().BaseDraw(gameTime);
-                    break;
-
-                case Screens.Options:
                     break;
 
                 case Screens.Gameover:
@@ -230,6 +230,12 @@ namespace PuzzleGame.GameManagment
             {
                PuzzleGame1.isOptions = true;
                 _curtain.StartFadeIn(gameTime);
+                // The options screen is the menu's own options page, opened as its slice opens it.
+                if (!screenMenu.optionsScreen.DrawBool && !screenMenu.optionsScreen.fadeIn)
+                {
+                    MenuScreen.currentMainSlice = 2;
+                    screenMenu.mainMenu.SelectMenu();
+                }
             }
 
             // The start flag is cleared inside this block, so the second block below only runs on
@@ -300,6 +306,17 @@ namespace PuzzleGame.GameManagment
             {
                 _curtain.StartFadeIn(gameTime);
             }
+        }
+        /// <summary>
+        /// The menu with its options page open. Leaving the page fades back to the menu screen.
+        /// </summary>
+        private void UpdateOptions(GameTime gameTime)
+        {
+            if (screenMenu.optionsScreen.fadeOut)
+            {
+                _curtain.StartFadeIn(gameTime);
+            }
+            screenMenu.Update(gameTime);
         }
         private void UpdateMassage(GameTime gameTime)
         {

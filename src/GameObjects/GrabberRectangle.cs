@@ -188,7 +188,7 @@ namespace PuzzleGame.GameObjects
                 {
                     if (scene.enemyScoreBar.defaultDistPos >= 0)
                     {
-                        scene.enemyDistribut.linksList.ElementAt(scene.enemyScoreBar.defaultDistPos-1).draw = true;
+                        scene.enemyDistribut.linksList.ElementAt(scene.enemyScoreBar.defaultDistPos).draw = true;
                     }
                 }
 

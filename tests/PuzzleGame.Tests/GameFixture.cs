@@ -102,6 +102,15 @@ namespace PuzzleGame.Tests
             Xdotool("keyup", key);
         }
 
+        /// <summary>Presses the left mouse button at a point of the game window.</summary>
+        internal void Click(int x, int y)
+        {
+            string title = Do(g => g.Window.Title);
+            Xdotool("search", "--name", title, "mousemove", "--window", "%1", x.ToString(), y.ToString(), "mousedown", "1");
+            Thread.Sleep(300);
+            Xdotool("mouseup", "1");
+        }
+
         static void Xdotool(params string[] arguments)
         {
             var start = new ProcessStartInfo("xdotool") { UseShellExecute = false };
@@ -132,6 +141,46 @@ namespace PuzzleGame.Tests
                 Do(g => g.mainScreen.currentScreen = GameScreenController.Screens.Menu);
             }
             WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 20, "the menu");
+        }
+
+        /// <summary>
+        /// From the menu into a round, as the menu's play slice starts one, at the given arcade
+        /// level; returns once the generators have filled the board.
+        /// </summary>
+        internal void StartArcadeRound(int level)
+        {
+            ToMenu();
+            Do(g =>
+            {
+                MenuScreen.currentMainSlice = 6;
+                g.mainScreen.screenMenu.mainMenu.SelectMenu();
+                g.mainScreen.mainGameLoop.LEVEL = level;
+            });
+            WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Game, 20, "the round");
+            WaitUntil(g => Scene.nodesList.Count == 36 && Scene.nodesList.TrueForAll(n => n.isSettled), 30, "a full board");
+        }
+
+        /// <summary>
+        /// Turns the four centre nodes into the goal colour, as a rotation would bring them
+        /// together, and returns the player's score before they are scored.
+        /// </summary>
+        internal int MakeCentreGroup()
+        {
+            return Do(g =>
+            {
+                var centre = new[] { new Point(3, 3), new Point(4, 3), new Point(3, 4), new Point(4, 4) };
+                foreach (var node in Scene.nodesList.FindAll(n => Array.IndexOf(centre, n.gridPoint) >= 0))
+                {
+                    node.type = Scene.pointManager.goalColourString;
+                    node.actualColour = Scene.pointManager.goalColour;
+                }
+                return Scene.pointManager.TotalPlayerScore;
+            });
+        }
+
+        internal static PuzzleGame.GameObjects.Scene Scene
+        {
+            get { return PuzzleGame.GameObjects.MainGame.mainScene; }
         }
 
         public void Dispose()
