@@ -94,11 +94,11 @@ namespace PuzzleGame.Tests
         }
 
         /// <summary>Holds a key down in the game window for a few frames.</summary>
-        internal void Key(string key)
+        internal void Key(string key, int milliseconds = 300)
         {
             string title = Do(g => g.Window.Title);
             Xdotool("search", "--name", title, "windowfocus", "--sync", "keydown", key);
-            Thread.Sleep(300);
+            Thread.Sleep(milliseconds);
             Xdotool("keyup", key);
         }
 

@@ -111,11 +111,21 @@ namespace PuzzleGame.GameManagment.Scoreoid
         }
 
         #region Local Scoring System Requests
+        /// <summary>
+        /// Address of the score server: the SCORE_SERVER setting when it is set (such as the local
+        /// stand-in), else the online service.
+        /// </summary>
+        static string SC_Server()
+        {
+            return Environment.GetEnvironmentVariable("SCORE_SERVER") ?? "https://www.scoreoid.com";
+        }
+
         public static bool SC_isConnected()
         {
             try
             {
-                string host = "www.google.com";
+                // With SCORE_SERVER set, the check resolves that server's host instead.
+                string host = Environment.GetEnvironmentVariable("SCORE_SERVER") == null ? "www.google.com" : new Uri(SC_Server()).Host;
                 IPAddress[] addresses = Dns.GetHostAddresses(host);
                 if (addresses[0].ToString().Length > 6)
                     return true;
@@ -165,7 +175,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             if (SC_isConnected())
             {
-                SC_PostRequest("https://www.scoreoid.com/api/getPlayer",
+                SC_PostRequest(SC_Server() + "/api/getPlayer",
                     "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text);
                 if (holdText.Contains("</error>"))
                 {
@@ -188,7 +198,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             if (SC_isConnected())
             {
-                SC_PostRequest("https://www.scoreoid.com/api/createPlayer",
+                SC_PostRequest(SC_Server() + "/api/createPlayer",
                     "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&username=" + accountName.text);
                 if (holdText.Contains("</error>"))
                 {
@@ -210,7 +220,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             if (SC_isConnected())
             {
-                SC_PostRequest("https://www.scoreoid.com/api/getPlayerScores",
+                SC_PostRequest(SC_Server() + "/api/getPlayerScores",
                     "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text);
                 success = !holdText.Contains("</error>");
                 displaySuccess = true;
@@ -228,7 +238,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             if (SC_isConnected())
             {
-                SC_PostRequest("https://www.scoreoid.com/api/createScore",
+                SC_PostRequest(SC_Server() + "/api/createScore",
                     "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text +
                     "&score=" + Score + "&difficuty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL);
                 success = !holdText.Contains("</error>");
@@ -247,7 +257,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             if (SC_isConnected())
             {
-                SC_PostRequest("https://www.scoreoid.com/api/getBestScores",
+                SC_PostRequest(SC_Server() + "/api/getBestScores",
                     "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&limit=10&difficuty=" +
                     PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL + "&order_by=score");
                 if (holdText.Contains("</error>"))
