@@ -25,10 +25,6 @@ namespace PuzzleGame.GameManagment
         /// </summary>
         protected override void Save(bool isFullScreen)
         {
-            if (PuzzleGame1.Instance().graphics.IsFullScreen == isFullScreen)
-            {
-                return;
-            }
             PuzzleGame1.Instance().GraphicsDevice.Clear(Color.Black);
             PuzzleGame1.Instance().graphics.IsFullScreen = isFullScreen;
             PuzzleGame1.Instance().graphics.ApplyChanges();

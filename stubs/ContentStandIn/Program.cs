@@ -294,6 +294,16 @@ static class Program
         WriteSoundBank(Path.Combine(dir, "Sound Bank.xsb"));
     }
 
+    static void WriteXactHeader(BinaryWriter w, string magic, ushort formatVersion)
+    {
+        w.Write(Encoding.ASCII.GetBytes(magic));
+        w.Write((ushort)45);             // tool version
+        w.Write(formatVersion);
+        w.Write((ushort)0);              // crc
+        w.Write(0L);                     // last modified
+        w.Write((byte)1);                // platform
+    }
+
     static void WriteEngine(string path)
     {
         const int headerSize = 77;
@@ -301,12 +311,7 @@ static class Program
         int namesOffset = catsOffset + Categories.Length * 10;
         using (var w = new BinaryWriter(File.Create(path)))
         {
-            w.Write(Encoding.ASCII.GetBytes("XGSF"));
-            w.Write((ushort)45);             // tool version
-            w.Write((ushort)42);             // format version
-            w.Write((ushort)0);              // crc
-            w.Write(0L);                     // last modified
-            w.Write((byte)1);                // platform
+            WriteXactHeader(w, "XGSF", 42);
             w.Write((ushort)Categories.Length);
             w.Write((ushort)0);              // variables
             w.Write((ushort)0);
@@ -393,12 +398,7 @@ static class Program
         int soundsOffset = simpleCuesOffset + cues.Count * 5;
         using (var w = new BinaryWriter(File.Create(path)))
         {
-            w.Write(Encoding.ASCII.GetBytes("SDBK"));
-            w.Write((ushort)45);             // tool version
-            w.Write((ushort)43);             // format version
-            w.Write((ushort)0);              // crc
-            w.Write(0L);                     // last modified
-            w.Write((byte)1);                // platform
+            WriteXactHeader(w, "SDBK", 43);
             w.Write((ushort)cues.Count);     // simple cues
             w.Write((ushort)0);              // complex cues
             w.Write((ushort)0);
