@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using Leaderboard;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using PuzzleGame;
 using PuzzleGame.GameManagment;
 using Xunit;
@@ -25,10 +29,23 @@ namespace PuzzleGame.Tests
 
         internal PuzzleGame1 Game;
 
+        /// <summary>The leaderboard stand-in the game's score requests go to.</summary>
+        internal readonly string ScoreServer;
+        readonly LeaderboardServer leaderboard;
+
         public GameFixture()
         {
             // The game opens its text files relative to the working folder.
             Environment.CurrentDirectory = AppContext.BaseDirectory;
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            ScoreServer = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            leaderboard = new LeaderboardServer(ScoreServer + "/");
+            leaderboard.Start();
+            Environment.SetEnvironmentVariable("SCORE_SERVER", ScoreServer);
+
             var created = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
@@ -93,22 +110,31 @@ namespace PuzzleGame.Tests
             get { return Do(g => g.mainScreen.currentScreen); }
         }
 
-        /// <summary>Holds a key down in the game window for a few frames.</summary>
-        internal void Key(string key, int milliseconds = 300)
+        /// <summary>
+        /// Presses a key in the game window and lets it go once a frame has seen it down, as a
+        /// quick press would be (frames can stall for longer than a press lasts).
+        /// </summary>
+        internal void Key(string key)
         {
+            var xnaKey = (Keys)Enum.Parse(typeof(Keys), key, true);
             string title = Do(g => g.Window.Title);
             Xdotool("search", "--name", title, "windowfocus", "--sync", "keydown", key);
-            Thread.Sleep(milliseconds);
+            WaitUntil(g => g.newState.IsKeyDown(xnaKey), 5, "the key " + key);
             Xdotool("keyup", key);
+            WaitUntil(g => g.newState.IsKeyUp(xnaKey), 5, "the key " + key + " to rise");
         }
 
-        /// <summary>Presses the left mouse button at a point of the game window.</summary>
+        /// <summary>
+        /// Presses the left mouse button at a point of the game window, placed where the game
+        /// takes its window to be (Xvfb has no window manager to move it to full screen).
+        /// </summary>
         internal void Click(int x, int y)
         {
-            string title = Do(g => g.Window.Title);
-            Xdotool("search", "--name", title, "mousemove", "--window", "%1", x.ToString(), y.ToString(), "mousedown", "1");
-            Thread.Sleep(300);
+            Rectangle window = Do(g => g.Window.ClientBounds);
+            Xdotool("mousemove", (window.X + x).ToString(), (window.Y + y).ToString(), "mousedown", "1");
+            WaitUntil(g => g.currMouseState.LeftButton == ButtonState.Pressed, 5, "the press");
             Xdotool("mouseup", "1");
+            WaitUntil(g => g.currMouseState.LeftButton == ButtonState.Released, 5, "the release");
         }
 
         static void Xdotool(params string[] arguments)
@@ -190,6 +216,7 @@ namespace PuzzleGame.Tests
                 pending.Enqueue(() => Game.Exit());
                 thread.Join(20000);
             }
+            leaderboard.Dispose();
         }
 
         /// <summary>Runs the queued test actions on the game thread.</summary>

@@ -1,10 +1,6 @@
-using System;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
-using Leaderboard;
 using PuzzleGame.GameManagment;
 using Xunit;
 
@@ -32,47 +28,40 @@ namespace PuzzleGame.Tests
         [Fact]
         public void AScoreIsSubmittedFromTheGameOverScreenAndListedInOrder()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string server = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using (var leaderboard = new LeaderboardServer(server + "/"))
+            string server = game.ScoreServer;
+            // Another player already holds a high score at this level.
+            Post(server, "createPlayer", "username=bob");
+            Post(server, "createScore", "username=bob&score=999999&difficuty=1");
+
+            game.StartArcadeRound(1);
+            game.Do(g => GameFixture.Scene.timer.seconds = 0);
+            game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Gameover, 20, "the game-over screen");
+            game.WaitUntil(g => !GameOverScreen.scoreTriger, 10, "the round's results");
+
+            game.Click(512, 645);           // the score button
+            game.WaitUntil(g => g.mainScreen.scoreoid.Active, 10, "the score page");
+
+            // An empty name is refused: the page stays on the name entry.
+            game.Click(500, 410);           // into the name box, which clears its hint
+            game.Click(505, 467);           // Enter Score
+            Assert.True(game.Do(g => g.mainScreen.scoreoid.accountLoginPage));
+
+            foreach (string letter in new[] { "a", "d", "a" })
             {
-                leaderboard.Start();
-                Environment.SetEnvironmentVariable("SCORE_SERVER", server);
-                // Another player already holds a high score at this level.
-                Post(server, "createPlayer", "username=bob");
-                Post(server, "createScore", "username=bob&score=999999&difficuty=1");
-
-                game.StartArcadeRound(1);
-                game.Do(g => GameFixture.Scene.timer.seconds = 0);
-                game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Gameover, 20, "the game-over screen");
-                Thread.Sleep(1500);
-
-                game.Click(512, 645);           // the score button
-                game.WaitUntil(g => g.mainScreen.scoreoid.Active, 10, "the score page");
-
-                // An empty name is refused: the page stays on the name entry.
-                game.Click(500, 410);           // into the name box, which clears its hint
-                game.Click(505, 467);           // Enter Score
-                Thread.Sleep(500);
-                Assert.True(game.Do(g => g.mainScreen.scoreoid.accountLoginPage));
-
-                foreach (string letter in new[] { "a", "d", "a" })
-                {
-                    game.Key(letter, 100);
-                    Thread.Sleep(250);
-                }
-                game.Click(505, 467);
-                game.WaitUntil(g => !g.mainScreen.scoreoid.accountLoginPage, 10, "the score to be sent");
-
-                game.Click(505, 357);           // Refresh
-                game.WaitUntil(g => g.mainScreen.scoreoid.scores.Count == 2, 10, "both scores in the list");
-                // The typed name (a frame can drop or repeat a key) under the better score.
-                var rows = game.Do(g => g.mainScreen.scoreoid.scores.OrderBy(s => s.Position).Select(s => s.Username).ToList());
-                Assert.Equal("bob", rows[0]);
-                Assert.Matches("^[ad]+$", rows[1]);
+                game.Key(letter);
+                Thread.Sleep(250);          // the box takes one letter per 11 frames
             }
+            game.Click(505, 467);
+            game.WaitUntil(g => !g.mainScreen.scoreoid.accountLoginPage, 10, "the score to be sent");
+
+            game.Click(505, 357);           // Refresh
+            game.WaitUntil(g => g.mainScreen.scoreoid.scores.Count == 2, 10, "both scores in the list");
+            // The typed name under the better score.
+            var rows = game.Do(g => g.mainScreen.scoreoid.scores.OrderBy(s => s.Position).Select(s => s.Username).ToList());
+            Assert.Equal(new[] { "bob", "ada" }, rows);
+
+            game.Click(422, 625);           // Exit, back to the menu
+            game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 10, "the menu");
         }
     }
 }

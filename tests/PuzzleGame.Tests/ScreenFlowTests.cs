@@ -31,6 +31,12 @@ namespace PuzzleGame.Tests
             game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Options, 10, "the options screen");
             game.WaitUntil(g => g.mainScreen.screenMenu.optionsScreen.DrawBool && !g.mainScreen.screenMenu.optionsScreen.fadeIn, 10, "the options page");
 
+            // The Full Screen row's Yes and No.
+            game.Click(425, 715);
+            game.WaitUntil(g => g.graphics.IsFullScreen, 5, "full screen");
+            game.Click(366, 715);
+            game.WaitUntil(g => !g.graphics.IsFullScreen, 5, "a window");
+
             // The page's "Main Menu" area: the ring's right half, with the ring at the left edge.
             game.Click(80, 384);
             game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 10, "the menu");
