@@ -158,7 +158,7 @@ namespace PuzzleGame
             fontA16 = Content.Load<SpriteFont>("Assets/Fonts/fontA16");
 
             //B Series (FB2 Series)
-            fontB8 = Content.Load<SpriteFont>("Assets/Fonts/fontA8");
+            fontB8 = Content.Load<SpriteFont>("Assets/Fonts/fontB8");
             fontB10 = Content.Load<SpriteFont>("Assets/Fonts/fontB10");
             fontB12 = Content.Load<SpriteFont>("Assets/Fonts/fontB12");
             fontB14 = Content.Load<SpriteFont>("Assets/Fonts/fontB14");

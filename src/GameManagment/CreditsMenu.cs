@@ -794,12 +794,16 @@ namespace PuzzleGame.GameManagment
                     Color.White);
             }
         }
+        Texture2D fillRectangle;
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
             PuzzleGame1 game = (PuzzleGame1)PuzzleGame1.Instance();
-            Texture2D fillRectangle;
-            fillRectangle = new Texture2D(game.GraphicsDevice, 1, 1);
-            fillRectangle.SetData(new[] { Color.White });
+            // The 1x1 white texture is made on the first call and kept for the later ones.
+            if (fillRectangle == null)
+            {
+                fillRectangle = new Texture2D(game.GraphicsDevice, 1, 1);
+                fillRectangle.SetData(new[] { Color.White });
+            }
             int borderWidth = 2;
             classSprite.Draw(fillRectangle, new Rectangle(r.Left, r.Top, borderWidth, r.Height), Color.Blue);
             classSprite.Draw(fillRectangle, new Rectangle(r.Right, r.Top, borderWidth, r.Height + 2), Color.Blue);

@@ -488,12 +488,10 @@ namespace PuzzleGame.GameManagment
             if (startGame)
             {
                 startDelay += (int)gameTime.ElapsedGameTime.TotalMilliseconds;
-                // The timer added to above is startDelay, but this reads scoreDelay, which grows
-                // once per frame further down. So the 4000 ms wait is counted from the last reset
-                // of scoreDelay, not from the button press.
-                if (scoreDelay >4000)
+                // The 4000 ms wait is counted on startDelay from the button press.
+                if (startDelay >4000)
                 {
-                    scoreDelay = 0;
+                    startDelay = 0;
                     startGame = false;
                     // LEVEL below 6 starts another level. Otherwise the beta message replaces the
                     // score panel and only the score button is offered, with next-level hidden.
@@ -509,9 +507,9 @@ namespace PuzzleGame.GameManagment
                     
                 }
                 // Checked after the 4000 ms branch in the same frame, so if that branch has just
-                // zeroed scoreDelay the fade is skipped for this frame. fadeSound keeps the fade
+                // zeroed startDelay the fade is skipped for this frame. fadeSound keeps the fade
                 // from starting more than once until ResetBools clears it.
-                if (scoreDelay > 2000 && !fadeSound)
+                if (startDelay > 2000 && !fadeSound)
                 {
                     fadeSound = true;
                     PuzzleGame1.Instance().mainScreen.mainGameLoop.soundFade = true;
@@ -521,11 +519,11 @@ namespace PuzzleGame.GameManagment
 
             if(scoreIde){
                 startDelay +=(int)gameTime.ElapsedGameTime.TotalMilliseconds;
-                // Like the start delay, this waits on scoreDelay, not startDelay. Reaching 3000 ms
+                // Like the start delay, this waits on startDelay. Reaching 3000 ms after the click
                 // hands control to the scoreoid overlay by setting Active.
-                if (scoreDelay > 3000)
+                if (startDelay > 3000)
                 {
-                    scoreDelay = 0;
+                    startDelay = 0;
                     scoreIde = false;
                     PuzzleGame1.Instance().mainScreen.scoreoid.Active = true;
                     
@@ -538,9 +536,9 @@ namespace PuzzleGame.GameManagment
                 // After StartGame sets resetBool, the flags are cleared about 920 ms later. This
                 // leaves the curtain fade time to cover the screen before the score rows
                 // disappear.
-                if (scoreDelay > 920)
+                if (startDelay > 920)
                 {
-                    scoreDelay = 0;
+                    startDelay = 0;
                     resetBool = false;
                     ResetBools();
 
@@ -551,8 +549,9 @@ namespace PuzzleGame.GameManagment
 
 
 
-            // scoreDelay is the shared clock for every wait above. Each branch that fires sets it
-            // back to 0, so two waits running together interfere with each other.
+            // startDelay is the shared clock for the waits above. Each branch that fires sets it
+            // back to 0, so two waits running together interfere with each other. scoreDelay
+            // times the recount below.
             scoreDelay +=(int)gameTime.ElapsedGameTime.TotalMilliseconds;
             // scoreTriger is static, so other code can ask for a recount without a reference to
             // this screen. The 100 ms minimum gives the frame time to settle after a reset before
@@ -920,9 +919,12 @@ namespace PuzzleGame.GameManagment
                     // The subtraction is done only when the last run used more moves than this
                     // one, so the result is negative. For example, 10 now against 14 last time
                     // gives (10 - 14) * 5 = -20. The total below subtracts movesScore, so this
-                    // raises the score. If the condition fails, movesScore keeps whatever value it
-                    // had from the previous call.
+                    // raises the score. Otherwise there is no moves bonus.
                     movesScore = (movesCount - movesComparisonAgainstPlayer)*5;
+                }
+                else
+                {
+                    movesScore = 0;
                 }
 
             }

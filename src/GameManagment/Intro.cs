@@ -226,11 +226,12 @@ namespace PuzzleGame.GameManagment
             KeyboardState keyState = Keyboard.GetState();
 
 
-            // Tab skips the intro at any stage.
+            // Tab skips the intro at any stage. The song is paused, not stopped, so the restart
+            // above does not play it again while the curtain closes.
             if (keyState.IsKeyDown(Keys.Tab))
             {
                 PuzzleGame1.Instance().mainScreen._curtain.StartFadeIn(gameTime);
-                MediaPlayer.Stop();
+                MediaPlayer.Pause();
             }
 
 

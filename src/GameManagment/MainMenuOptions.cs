@@ -81,6 +81,7 @@ namespace PuzzleGame.GameManagment
 
         Texture2D background2;
         Texture2D background1;
+        Texture2D t;
 
         public void LoadContent()
         {
@@ -92,6 +93,9 @@ namespace PuzzleGame.GameManagment
 
             background1 = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/MainMenuOptions/Backgrounds/backMenu1a");
             background2 = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/MainMenuOptions/Backgrounds/MenuMask");
+            // The 1x1 white texture DrawRectangle stretches, made once.
+            t = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
+            t.SetData(new[] { Color.White });
 
             scale = 1f;
 
@@ -207,9 +211,10 @@ namespace PuzzleGame.GameManagment
                         rings.atDestination = false;
                     }
 
-                    // A wheel step only moves the ring. It drops any pending selection from an
-                    // item click so that nothing opens when the turn ends.
+                    // A wheel step only moves the ring. It drops any pending selection or quit
+                    // from an item click so that nothing opens or quits when the turn ends.
                     select = false;
+                    endGame = false;
                 }
 
                 if (PuzzleGame1.Instance().currMouseState.RightButton == ButtonState.Pressed && PuzzleGame1.Instance().prevMouseState.RightButton == ButtonState.Released)
@@ -267,6 +272,7 @@ namespace PuzzleGame.GameManagment
                     }
 
                     select = false;
+                    endGame = false;
                 }
             }
 
@@ -542,10 +548,10 @@ namespace PuzzleGame.GameManagment
                                 rotate = false;
                             }
                             // Quit sets endGame instead of select. The game then quits once the
-                            // turn to slice 5 has finished.
-                            endGame = true;
+                            // turn to slice 5 has finished, unless another turn clears it first.
                             MenuScreen.currentMainSlice = 5;
                             RotateRings(rotate);
+                            endGame = true;
                         }
                     }
                 }
@@ -774,8 +780,6 @@ namespace PuzzleGame.GameManagment
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
             // Draws a 2 pixel blue outline around a click box. This is only called in debug mode.
-            Texture2D t = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-            t.SetData(new[] { Color.White });
             int size = 2;
             classSprite.Draw(t, new Rectangle(r.Left, r.Top, size, r.Height), Color.Blue);
             classSprite.Draw(t, new Rectangle(r.Right, r.Top, size, r.Height), Color.Blue);
@@ -916,6 +920,8 @@ namespace PuzzleGame.GameManagment
 
         public void RotateRings(bool rotateLeft)
         {
+            // A turn to another slice drops a quit that was waiting for an earlier turn.
+            endGame = false;
             PuzzleGame1.Instance().mainScreen.screenMenu.mouseControlTimer = 0;
             int i = MenuScreen.currentMainSlice - 1;
             Rings.DestinationRotation = PuzzleGame1.Instance().mainScreen.screenMenu.mainMenu.mainSlices[i];

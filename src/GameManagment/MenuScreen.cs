@@ -199,8 +199,8 @@ namespace PuzzleGame.GameManagment
             controlsScreen.Draw(classSprite);
             
             // Shadow alpha rises by 1 per frame while fading out and falls by 5 per frame
-            // otherwise; Color's int constructor clamps the alpha to 0..255, so the counter may
-            // run past that range without wrapping the colour.
+            // otherwise, down to 0; Color's int constructor clamps the alpha to 0..255, so the
+            // counter may run past 255 without wrapping the colour.
             if (!mainMenu.FadeOutComplete)
             {
                 shadowCol = Color.White;
@@ -212,7 +212,7 @@ namespace PuzzleGame.GameManagment
             }
             else
             {
-                shadowColInt -= 5;
+                shadowColInt = System.Math.Max(shadowColInt - 5, 0);
                 shadowCol = new Color(0, 0, 0, shadowColInt);
             }
           
@@ -302,11 +302,12 @@ namespace PuzzleGame.GameManagment
         }
 
         /// <summary>
-        /// Rebuilds the back-buffer-sized targets after the device changes; the old targets are not
-        /// disposed here.
+        /// Rebuilds the back-buffer-sized targets after the device changes, disposing the old ones.
         /// </summary>
         public void GraphicsDeviceUpdate()
         {
+            mainScene.Dispose();
+            lightMaskRender.Dispose();
             presentParams = PuzzleGame1.Instance().GraphicsDevice.PresentationParameters;
             mainScene = new RenderTarget2D(PuzzleGame1.Instance().GraphicsDevice, presentParams.BackBufferWidth, presentParams.BackBufferHeight);
             lightMaskRender = new RenderTarget2D(PuzzleGame1.Instance().GraphicsDevice, presentParams.BackBufferWidth, presentParams.BackBufferHeight);

@@ -35,7 +35,7 @@ namespace PuzzleGame.GameManagment
         private string displayClock;
 
         private SpriteFont font;
-        private Texture2D layer1, layer2;
+        private Texture2D layer1, layer2, pixel;
         #endregion
         #region Work Methods
 
@@ -50,6 +50,9 @@ namespace PuzzleGame.GameManagment
             font = content.Load<SpriteFont>("Assets/Fonts/MassageFont");
             layer1 = content.Load<Texture2D>("Assets/BetaMessage/messagewindow");
             layer2 = content.Load<Texture2D>("Assets/BetaMessage/messagewindowshadow");
+            // One 1x1 white texture for the outlines and the filled button, made once.
+            pixel = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
+            pixel.SetData(new Color[] { Color.White });
 
             displayText = streamReader.ReadToEnd().Replace("\r", "").Split('\n');
             streamReader.Dispose();
@@ -150,11 +153,7 @@ namespace PuzzleGame.GameManagment
         /// </summary>
         private void DrawRectangle(Rectangle r, SpriteBatch classSprite, Color displayColor, int lineWidth)
         {
-            // A new 1x1 texture is created every time this is called, which means every frame
-            // while the window is shown.
-            var rect = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-
-            rect.SetData(new Color[] { Color.White });
+            var rect = pixel;
             var lw = lineWidth;
             classSprite.Draw(rect, new Rectangle(r.Left, r.Top, lw, r.Height), displayColor);
             classSprite.Draw(rect, new Rectangle(r.Right, r.Top, lw, r.Height + lw), displayColor);
@@ -165,9 +164,7 @@ namespace PuzzleGame.GameManagment
         private void DrawFiledRectangel(Rectangle r, SpriteBatch classSprite, Color displayColor)
         {
 
-            var rect = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-
-            rect.SetData(new Color[] { Color.White });
+            var rect = pixel;
 
             classSprite.Draw(rect, r, displayColor);
 
@@ -208,6 +205,7 @@ namespace PuzzleGame.GameManagment
 
         public void Dispose()
         {
+            pixel.Dispose();
             content.Unload();
             content.Dispose();
         }

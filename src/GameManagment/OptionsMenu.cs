@@ -295,7 +295,7 @@ namespace PuzzleGame.GameManagment
                 float width = MenuScreen.ringTextureList[0].Width;
                 float height = MenuScreen.ringTextureList[0].Height;
                 currMouseState = Mouse.GetState();
-                menuClickRectangle = new Rectangle((int)this.screenCenter.X, (int)this.screenCenter.Y - (int)(height / 2 * Rings.scale), (int)(width / 2 * Rings.scale), (int)height);
+                menuClickRectangle = new Rectangle((int)this.screenCenter.X, (int)this.screenCenter.Y - (int)(height / 2 * Rings.scale), (int)(width / 2 * Rings.scale), (int)(height * Rings.scale));
 
                 if (menuClickRectangle.Contains(new Point(currMouseState.X, currMouseState.Y)))
                 {

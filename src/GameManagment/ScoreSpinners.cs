@@ -233,9 +233,8 @@ namespace PuzzleGame.GameManagment
             inuse = true;
         }
         /// <summary>
-        /// Prepares a new roll to the given score. A score of zero clears all digits. The list
-        /// shrinks only while it holds more than 2 spinners, so a 1- or 2-digit score can keep
-        /// extra leading spinners.
+        /// Prepares a new roll to the given score. A score of zero clears all digits. A score with
+        /// fewer digits trims the leading spinners, so the list keeps one spinner per digit.
         /// </summary>
         public void Spinners(int score)
         {
@@ -250,7 +249,7 @@ namespace PuzzleGame.GameManagment
                 {
                     addExtraSpinners(score, false);
                 }
-                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 2) //rotate les
+                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 1) //rotate les
                 {
                     RemoveSpinner(score, false);
                 }
@@ -294,7 +293,7 @@ namespace PuzzleGame.GameManagment
                 {
                     addExtraSpinners(score, true);
                 }
-                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 2) //rotate les
+                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 1) //rotate les
                 {
                     RemoveSpinner(score, true);
                 }

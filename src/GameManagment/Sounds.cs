@@ -276,9 +276,11 @@ namespace PuzzleGame.GameManagment
                 temp.isPlaying = true;
 
                 // An XACT cue can only be played once, so a fresh cue is fetched from the sound
-                // bank for each play. A sound that is still playing is not restarted.
+                // bank for each play, and the finished one is disposed. A sound that is still
+                // playing is not restarted.
                 if (gameAudioList[peg].audioCue.IsPlaying == false)
                 {
+                    gameAudioList[peg].audioCue.Dispose();
                     temp.audioCue = mainSoundBank.GetCue(gameAudioList[peg].audioCue.Name);
                     gameAudioList[peg] = temp;
                     gameAudioList[peg].audioCue.Play();

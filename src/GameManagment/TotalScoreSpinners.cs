@@ -58,7 +58,7 @@ namespace PuzzleGame.GameManagment
                 {
                     addExtraSpinners(score, false);
                 }
-                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 2)
+                else if (score.ToString().Length < lists.Count() && lists.Count() != 0 && lists.Count() > 1)
                 {
                     RemoveSpinner(score, false);
                 }

@@ -93,9 +93,10 @@ namespace PuzzleGame.GameManagment
                     isClicked = true;
                     int tempX = currMouseState.X - (int)this.position.X;
                     // Divides the bar into ten equal segments; a background narrower than 10
-                    // pixels makes this zero and the next division throws.
+                    // pixels makes this zero and the next division throws. The width left over
+                    // past the tenth segment counts as the tenth.
                     int imageLength = bgImage.Width / 10;
-                    int times = tempX / imageLength;
+                    int times = System.Math.Min(tempX / imageLength, 9);
                     // Rounds up to the clicked segment, so a click anywhere on the bar gives at
                     // least one step. With a 200-pixel bar, a click 45 pixels in gives 45 / 20 =
                     // 2, then 3, so a level of 0.3.

@@ -116,7 +116,7 @@ namespace PuzzleGame.Tests
         /// </summary>
         internal void Key(string key)
         {
-            var xnaKey = (Keys)Enum.Parse(typeof(Keys), key, true);
+            var xnaKey = key == "Return" ? Keys.Enter : (Keys)Enum.Parse(typeof(Keys), key, true);
             string title = Do(g => g.Window.Title);
             Xdotool("search", "--name", title, "windowfocus", "--sync", "keydown", key);
             WaitUntil(g => g.newState.IsKeyDown(xnaKey), 5, "the key " + key);

@@ -1,3 +1,5 @@
+using System.Reflection;
+using Microsoft.Xna.Framework;
 using PuzzleGame.GameManagment;
 using Xunit;
 
@@ -40,6 +42,38 @@ namespace PuzzleGame.Tests
             // The page's "Main Menu" area: the ring's right half, with the ring at the left edge.
             game.Click(80, 384);
             game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 10, "the menu");
+        }
+
+        [Fact]
+        public void AStepToAnotherSliceWhileTurningToQuitKeepsTheGameRunning()
+        {
+            game.ToMenu();
+            game.WaitUntil(g => g.mainScreen.screenMenu.mainMenu.DrawBool && !g.mainScreen.screenMenu.mainMenu.fadeIn && !g.mainScreen.screenMenu.turning, 10, "the ring at rest");
+            Rectangle quit = game.Do(g => (Rectangle)typeof(MainMenuOptions).GetField("quitClickMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g.mainScreen.screenMenu.mainMenu));
+            Point centre = game.Do(g => g.GraphicsDevice.Viewport.Bounds.Center);
+
+            game.Click(quit.Center.X, quit.Center.Y);
+            Assert.True(game.Do(g => g.mainScreen.screenMenu.turning));
+            // A click inside the ring steps on to another slice before the turn to quit ends.
+            game.Click(centre.X, centre.Y);
+
+            game.WaitUntil(g => !g.mainScreen.screenMenu.turning, 10, "the turn to end");
+            System.Threading.Thread.Sleep(500);
+            Assert.False(game.Do(g => MenuScreen.quitGame));
+            Assert.Equal(GameScreenController.Screens.Menu, game.Screen);
+        }
+
+        [Fact]
+        public void QuitIsChosenFromThePauseScreenWithTheKeyboard()
+        {
+            game.StartArcadeRound(1);
+
+            game.Key("Escape");
+            game.WaitUntil(g => GameFixture.Scene.gamePaused, 10, "the pause screen");
+            game.Key("Down");
+            game.Key("Return");
+
+            game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 20, "the menu");
         }
 
         [Fact]

@@ -184,6 +184,21 @@ namespace PuzzleGame.GameManagment.Screens
                 Controls.freezeControls = false;
             }
 
+            // Down or the stick pushed down picks quit, Up or the stick pushed up picks start, and
+            // only the picked entry is highlighted.
+            if (newState.IsKeyDown(Keys.Down) || leftStick.Y < -0.5f)
+            {
+                menuItemRef = 1;
+            }
+            if (newState.IsKeyDown(Keys.Up) || leftStick.Y > 0.5f)
+            {
+                menuItemRef = 0;
+            }
+            for (int i = 0; i < bttnList.Count; i++)
+            {
+                bttnList.ElementAt(i).highLight = i == menuItemRef;
+            }
+
             // Keyboard or pad activation only applies to the highlighted entry. Enter fires when
             // it is released, A when it is pressed.
             if (bttnList.ElementAt(menuItemRef).highLight)
