@@ -146,11 +146,13 @@ namespace PuzzleGame.GameManagment
                     if (PuzzleGame1.Instance().currMouseState.LeftButton == ButtonState.Pressed && PuzzleGame1.Instance().prevMouseState.LeftButton == ButtonState.Released)
                     {
                         // Resetting count makes the scores fetch again the next time the screen
-                        // fades in.
+                        // fades in. Clearing fadeInComplete keeps the fetch below from running
+                        // again in this frame and using that up.
                         count = 0; 
                         PuzzleGame1.Instance().mainScreen.screenMenu.menuMovement.Move(0, this.screenCenter);
                         fadeIn = false;
                         fadeOut = true;
+                        fadeInComplete = false;
                         displayText = false;
                         MainMenuOptions.playUponEnterRings = false;
                         PuzzleGame1.Instance().mainScreen.GameSounds.PlaySound("returnToMenu");
@@ -194,8 +196,8 @@ namespace PuzzleGame.GameManagment
                     Vector2 pos1 = new Vector2(viewport.Width / 2, 87);
                     Vector2 divPos = new Vector2(viewport.Width / 2, 140);
 
-                    Vector2 title1Center = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
-                    Vector2 title2Center = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
+                    Vector2 title1Center = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
+                    Vector2 title2Center = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
                     Vector2 scoreTitleCenter = PuzzleGame1.score16FontRegular.MeasureString("High Score - Beta") / 2;
                     Vector2 powered = PuzzleGame1.score16FontRegular.MeasureString("Powered by www.scoreoid.net") / 2;
 

@@ -105,14 +105,14 @@ namespace Leaderboard
                             return "<error>Player not found</error>";
                         if (!int.TryParse(Field(form, "score"), out score))
                             return "<error>A whole-number score is required</error>";
-                        scores.Add(new Entry { Username = username, Score = score, Difficulty = Field(form, "difficuty") });
+                        scores.Add(new Entry { Username = username, Score = score, Difficulty = Field(form, "difficulty") });
                         return "<success>The score has been saved</success>";
 
                     case "/api/getBestScores":
                         int limit;
                         if (!int.TryParse(Field(form, "limit"), out limit))
                             limit = 10;
-                        string difficulty = Field(form, "difficuty");
+                        string difficulty = Field(form, "difficulty");
                         // No whitespace between elements: the game's parser looks for ` /><`
                         // after each score.
                         var xml = new StringBuilder("<scores>");

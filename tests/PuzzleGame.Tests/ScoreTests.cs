@@ -1,7 +1,13 @@
+using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using Microsoft.Xna.Framework;
 using PuzzleGame.GameManagment;
+using PuzzleGame.GameManagment.Scoreoid;
 using Xunit;
 
 namespace PuzzleGame.Tests
@@ -29,9 +35,11 @@ namespace PuzzleGame.Tests
         public void AScoreIsSubmittedFromTheGameOverScreenAndListedInOrder()
         {
             string server = game.ScoreServer;
-            // Another player already holds a high score at this level.
+            // Another player already holds a high score at this level, and a third one at level 2.
             Post(server, "createPlayer", "username=bob");
-            Post(server, "createScore", "username=bob&score=999999&difficuty=1");
+            Post(server, "createScore", "username=bob&score=999999&difficulty=1");
+            Post(server, "createPlayer", "username=carol");
+            Post(server, "createScore", "username=carol&score=5&difficulty=2");
 
             game.StartArcadeRound(1);
             game.Do(g => GameFixture.Scene.timer.seconds = 0);
@@ -56,12 +64,59 @@ namespace PuzzleGame.Tests
 
             game.Click(505, 357);           // Refresh
             game.WaitUntil(g => g.mainScreen.scoreoid.scores.Count == 2, 10, "both scores in the list");
-            // The typed name under the better score.
+            // The typed name under the better score, and only this level's scores.
             var rows = game.Do(g => g.mainScreen.scoreoid.scores.OrderBy(s => s.Position).Select(s => s.Username).ToList());
             Assert.Equal(new[] { "bob", "ada" }, rows);
 
+            // With the score server down, a refresh shows the connection error and the page stays.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string down = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Environment.SetEnvironmentVariable("SCORE_SERVER", down);
+            try
+            {
+                game.Click(505, 357);
+                game.WaitUntil(g => ScoreSystem.displaySuccess && !ScoreSystem.success, 10, "the connection error");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SCORE_SERVER", server);
+            }
+            Assert.True(game.Do(g => g.mainScreen.scoreoid.Active));
+
             game.Click(422, 625);           // Exit, back to the menu
             game.WaitUntil(g => g.mainScreen.currentScreen == GameScreenController.Screens.Menu, 10, "the menu");
+        }
+
+        void OpenHighScores()
+        {
+            game.WaitUntil(g => g.mainScreen.screenMenu.mainMenu.DrawBool && !g.mainScreen.screenMenu.mainMenu.fadeIn, 20, "the menu ring");
+            game.Do(g =>
+            {
+                MenuScreen.currentMainSlice = 1;
+                g.mainScreen.screenMenu.mainMenu.SelectMenu();
+            });
+            game.WaitUntil(g => g.mainScreen.screenMenu.highScoresScreen.DrawBool && !g.mainScreen.screenMenu.highScoresScreen.fadeIn, 20, "the high scores");
+        }
+
+        [Fact]
+        public void HighScoresListAScoreAddedSinceTheLastVisit()
+        {
+            // The list shows the current level's scores: a level no other test posts to.
+            game.ToMenu();
+            int level = game.Do(g => g.mainScreen.mainGameLoop.LEVEL = 9);
+            OpenHighScores();
+
+            // The way back: the ring's upper right quarter, with the ring at the left edge.
+            Rectangle back = game.Do(g => (Rectangle)typeof(ScoreideMenu).GetField("menuClickRectangle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g.mainScreen.screenMenu.highScoresScreen));
+            game.Click(back.Center.X, back.Center.Y);
+            game.WaitUntil(g => !g.mainScreen.screenMenu.highScoresScreen.DrawBool, 20, "the high scores to close");
+
+            Post(game.ScoreServer, "createPlayer", "username=eve");
+            Post(game.ScoreServer, "createScore", "username=eve&score=7&difficulty=" + level);
+            OpenHighScores();
+            game.WaitUntil(g => g.mainScreen.scoreoid.scores.Any(s => s.Username == "eve"), 10, "the new score");
         }
     }
 }

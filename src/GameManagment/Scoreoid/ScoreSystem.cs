@@ -27,8 +27,8 @@ namespace PuzzleGame.GameManagment.Scoreoid
         #region Variables for the Local Scoring System
 
         /// <summary>
-        /// Next position handed out by the response parsers. The form-post parser restarts it at 1
-        /// and the GameJolt parser at 0.
+        /// Next position handed out by the form-post parser, which restarts it at 1. The GameJolt
+        /// parser counts from 0 with its own counter.
         /// </summary>
         static int scorecounter = 1;
         /// <summary>
@@ -37,8 +37,9 @@ namespace PuzzleGame.GameManagment.Scoreoid
         /// </summary>
         public static bool success = true, displaySuccess = false;
         /// <summary>
-        /// Scan cursors shared by both parsers. textDrawer1 walks backwards through the response,
-        /// and textDrawer2 walks forward from it to the end of a value.
+        /// Scan cursors of the form-post parser (the GameJolt parser keeps its own). textDrawer1
+        /// walks backwards through the response, and textDrawer2 walks forward from it to the end
+        /// of a value.
         /// </summary>
         static int textDrawer1 = 0, textDrawer2 = 0;
         static bool listDrawer = false;
@@ -54,7 +55,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         public bool Active;
         int successTimer = 0;
         ScoreButtons exitButton;
-        Texture2D exitTextureOn, exitTextureOff, exitShaddow;
+        Texture2D exitTextureOn, exitTextureOff, exitShaddow, rectTexture;
         /// <summary>
         /// A 15x15 cursor hit box, rebuilt every Update. A button counts as hovered when the box
         /// overlaps it at all.
@@ -70,7 +71,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
         bool starting = true, SC_textPrinter = false;
         public bool accountLoginPage = true;
         /// <summary>
-        /// Its text is sent unencoded as the username in every request.
+        /// Its text is sent, escaped, as the username in every request.
         /// </summary>
         TextBoxWriter accountName = new TextBoxWriter("Username", new Rectangle(395, 390, 220, 25), false);
         /// <summary>
@@ -108,6 +109,9 @@ namespace PuzzleGame.GameManagment.Scoreoid
             exitTextureOff = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/ScoreScreen/Buttons/scoreExit_off");
             exitShaddow = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/ScoreScreen/Buttons/exitShaddow");
             exitButton = new ScoreButtons(exitTextureOn, exitTextureOff, exitShaddow);
+            // The 1x1 white texture DrawRectangle stretches, made once.
+            rectTexture = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
+            rectTexture.SetData(new[] { Color.White });
         }
 
         #region Local Scoring System Requests
@@ -146,16 +150,28 @@ namespace PuzzleGame.GameManagment.Scoreoid
             request.ProtocolVersion = HttpVersion.Version10;
             request.Method = "POST";
             // ContentLength must equal the number of bytes written, so both come from the same
-            // array. ASCII encoding turns non-ASCII characters in a name into '?'.
+            // array. ASCII is enough, since the name is escaped and the rest is plain ASCII.
             byte[] data = Encoding.ASCII.GetBytes(postData);
             request.ContentType = "application/x-www-form-urlencoded";
             request.ContentLength = data.Length;
-            Stream requestStream = request.GetRequestStream();
-            requestStream.Write(data, 0, data.Length);
-            requestStream.Close();
-            // GetResponse throws WebException for non-success status codes, so those failures
-            // reach the caller as exceptions instead of through holdText.
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            HttpWebResponse response;
+            try
+            {
+                Stream requestStream = request.GetRequestStream();
+                requestStream.Write(data, 0, data.Length);
+                requestStream.Close();
+                // GetResponse throws WebException for non-success status codes.
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e)
+            {
+                // A refused, failed or timed-out request is kept as an error answer, so the caller
+                // treats it as a refusal, and the error banner is shown.
+                holdText = "<error>" + e.Message + "</error>";
+                success = false;
+                displaySuccess = true;
+                return;
+            }
             Console.WriteLine(response.StatusCode);
             SC_streamText = new StreamReader(response.GetResponseStream());
             // An empty body leaves holdText holding the previous answer, and the caller's error
@@ -176,7 +192,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (SC_isConnected())
             {
                 SC_PostRequest(SC_Server() + "/api/getPlayer",
-                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text);
+                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + Uri.EscapeDataString(accountName.text));
                 if (holdText.Contains("</error>"))
                 {
                     success = false;
@@ -199,7 +215,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (SC_isConnected())
             {
                 SC_PostRequest(SC_Server() + "/api/createPlayer",
-                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&username=" + accountName.text);
+                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&username=" + Uri.EscapeDataString(accountName.text));
                 if (holdText.Contains("</error>"))
                 {
                     success = false;
@@ -221,7 +237,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (SC_isConnected())
             {
                 SC_PostRequest(SC_Server() + "/api/getPlayerScores",
-                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text);
+                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + Uri.EscapeDataString(accountName.text));
                 success = !holdText.Contains("</error>");
                 displaySuccess = true;
                 return;
@@ -239,8 +255,8 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (SC_isConnected())
             {
                 SC_PostRequest(SC_Server() + "/api/createScore",
-                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + accountName.text +
-                    "&score=" + Score + "&difficuty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL);
+                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&username=" + Uri.EscapeDataString(accountName.text) +
+                    "&score=" + Score + "&difficulty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL);
                 success = !holdText.Contains("</error>");
                 displaySuccess = true;
                 return;
@@ -258,7 +274,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (SC_isConnected())
             {
                 SC_PostRequest(SC_Server() + "/api/getBestScores",
-                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&limit=10&difficuty=" +
+                    "api_key=" + SC_ApiKey + "&game_id=" + SC_GameID + "&response=XML&limit=10&difficulty=" +
                     PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL + "&order_by=score");
                 if (holdText.Contains("</error>"))
                 {
@@ -585,6 +601,15 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (result.IsCompleted)
             {
                 HttpWebRequest request1 = (HttpWebRequest)result.AsyncState;
+                // Ending the request and closing its response frees the connection. The session
+                // calls do not read the answer, so a failed one is dropped.
+                try
+                {
+                    request1.EndGetResponse(result).Close();
+                }
+                catch (WebException)
+                {
+                }
             }
         }
 
@@ -834,12 +859,27 @@ namespace PuzzleGame.GameManagment.Scoreoid
         }
         private static void GJ_SC_EndFetchResult(IAsyncResult GJ_SC_result)
         {
+            // Replies can arrive on several worker threads at once, so this parse keeps its own
+            // cursors, holders and flags instead of the shared static ones.
+            int textDrawer1, textDrawer2, scorecounter;
+            string UserNameHolder = null, ScoreHolder = null;
+            bool scoreBool = false, usernameBool = false, difficultyBool = false;
             GJ_NA_FinishConnection();
             if (GJ_SC_result.IsCompleted)
             {
                 HttpWebRequest request1 = (HttpWebRequest)GJ_SC_result.AsyncState;
                 string result = "";
-                result = new StreamReader(request1.EndGetResponse(GJ_SC_result).GetResponseStream()).ReadToEnd();
+                // A failed fetch is reported as one, with the error banner.
+                try
+                {
+                    using (StreamReader reader = new StreamReader(request1.EndGetResponse(GJ_SC_result).GetResponseStream()))
+                        result = reader.ReadToEnd();
+                }
+                catch (WebException)
+                {
+                    GJ_SC_CallFetchCompleted(null);
+                    return;
+                }
                 request1 = null;
                 Console.WriteLine(result);
                 List<Scores> scores = new List<Scores>();
@@ -881,7 +921,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
                             bool addScore = false;
 
                             foreach (Scores a in scores)
-                                if ((object)a == (object)new Scores(UserNameHolder, ScoreHolder, "0", a.Position))
+                                if (a.Username == UserNameHolder && a.Score == ScoreHolder && a.Difficulty == "0")
                                     addScore = true;
                             if (!addScore)
                                 scores.Add(new Scores(UserNameHolder, ScoreHolder, "0", scorecounter));
@@ -909,7 +949,8 @@ namespace PuzzleGame.GameManagment.Scoreoid
                 {
                     Console.WriteLine(s.Username + ": " + s.Score);
                 }
-                GJ_scores.Clear();
+                // The new list replaces the old one, which Draw may still be looping over, so the
+                // old list is left as it is.
                 GJ_scores = GJ_SC_result;
                 listDrawer = true;
             }
@@ -934,7 +975,19 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (GJ_SC_result.IsCompleted)
             {
                 HttpWebRequest request1 = (HttpWebRequest)GJ_SC_result.AsyncState;
-                string result = new StreamReader(request1.EndGetResponse(GJ_SC_result).GetResponseStream()).ReadToEnd();
+                string result;
+                // A failed request shows the error banner.
+                try
+                {
+                    using (StreamReader reader = new StreamReader(request1.EndGetResponse(GJ_SC_result).GetResponseStream()))
+                        result = reader.ReadToEnd();
+                }
+                catch (WebException)
+                {
+                    success = false;
+                    displaySuccess = true;
+                    return;
+                }
                 if (result.ToLower()[0] == 's')
                 {
                     if (GJ_SC_OnAchievementComplete != null) GJ_SC_OnAchievementComplete(result, new EventArgs()); success = true;
@@ -992,7 +1045,7 @@ namespace PuzzleGame.GameManagment.Scoreoid
             public string GJ_UC_DeveloperName { get; set; }
             [JsonProperty("developer_website")]
             public string GJ_UC_DeveloperWebsite { get; set; }
-            [JsonProperty("deverloper_description")]
+            [JsonProperty("developer_description")]
             public string GJ_UC_DeveloperDescription { get; set; }
         }
         public class GJ_UC_UserEventArgs : EventArgs
@@ -1080,7 +1133,18 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (GJ_UC_result.IsCompleted)
             {
                 HttpWebRequest request1 = (HttpWebRequest)GJ_UC_result.AsyncState;
-                string result = new StreamReader(request1.EndGetResponse(GJ_UC_result).GetResponseStream()).ReadToEnd();
+                string result;
+                // A failed fetch is reported as one.
+                try
+                {
+                    using (StreamReader reader = new StreamReader(request1.EndGetResponse(GJ_UC_result).GetResponseStream()))
+                        result = reader.ReadToEnd();
+                }
+                catch (WebException)
+                {
+                    GJ_UC_CallFetchCompleted(null);
+                    return;
+                }
                 UserResult GJ_UC_users = JsonConvert.DeserializeObject<UserResult>(result);
                 GJ_UC_CallFetchCompleted(GJ_UC_users);
             }
@@ -1110,7 +1174,18 @@ namespace PuzzleGame.GameManagment.Scoreoid
             if (GJ_UC_result.IsCompleted)
             {
                 HttpWebRequest request1 = (HttpWebRequest)GJ_UC_result.AsyncState;
-                string result = new StreamReader(request1.EndGetResponse(GJ_UC_result).GetResponseStream()).ReadToEnd();
+                string result;
+                // A failed request counts as a failed authentication.
+                try
+                {
+                    using (StreamReader reader = new StreamReader(request1.EndGetResponse(GJ_UC_result).GetResponseStream()))
+                        result = reader.ReadToEnd();
+                }
+                catch (WebException)
+                {
+                    if (GJ_UC_OnAuthenticationError != null) GJ_UC_OnAuthenticationError(null, new EventArgs());
+                    return;
+                }
                 // A first character of 's' in any case means authenticated.
                 if (result.ToLower()[0] == 's') { if (GJ_UC_OnAuthenticationComplete != null) GJ_UC_OnAuthenticationComplete(result, new EventArgs()); }
                 else { if (GJ_UC_OnAuthenticationError != null) GJ_UC_OnAuthenticationError(result, new EventArgs()); }
@@ -1294,14 +1369,13 @@ namespace PuzzleGame.GameManagment.Scoreoid
         #endregion
         #region Draw Function
         /// <summary>
-        /// Outlines r with 2-pixel lines in the score colour, using a 1x1 white texture. The right
+        /// Outlines r with 2-pixel lines in the score colour, using the 1x1 white texture. The right
         /// and bottom lines start at r.Right and r.Bottom, so they sit just outside. For the Enter
         /// box (445,455,120,25) the right line covers x 565 to 566.
         /// </summary>
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
-            Texture2D rect = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-            rect.SetData(new[] { Color.White });
+            Texture2D rect = rectTexture;
             int borderWidth = 2;
             classSprite.Draw(rect, new Rectangle(r.Left, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
             classSprite.Draw(rect, new Rectangle(r.Right, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
@@ -1312,8 +1386,8 @@ namespace PuzzleGame.GameManagment.Scoreoid
         {
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.backGround, new Vector2(PuzzleGame1.Instance().mainScreen.gameOverScreen.GameViewport.Width / 2 - PuzzleGame1.Instance().mainScreen.gameOverScreen.backGround.Width / 2, 0), Color.White);
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreScreenBackground, PuzzleGame1.Instance().mainScreen.gameOverScreen.backgroundPosition, Color.White);
-            Vector2 popMidpoint = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
-            Vector2 katyMidpoint = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
+            Vector2 popMidpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
+            Vector2 katyMidpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
             classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, popMidpoint, 1f, SpriteEffects.None, 1);
             classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, katyMidpoint, 1f, SpriteEffects.None, 1);
 
@@ -1335,11 +1409,11 @@ namespace PuzzleGame.GameManagment.Scoreoid
             {
                 if (success)
                 {
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "SUCCESS", new Vector2(505 - (PuzzleGame1.score16FontRegular.MeasureString("SUCCESS") / 2).X, 320), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "SUCCESS", new Vector2(505 - (PuzzleGame1.score12FontRegular.MeasureString("SUCCESS") / 2).X, 320), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
                 }
                 if (!success)
                 {
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "CONNECTION ERROR", new Vector2(505 - (PuzzleGame1.score16FontRegular.MeasureString("CONNECTION ERROR") / 2).X, 320), Color.Red);
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "CONNECTION ERROR", new Vector2(505 - (PuzzleGame1.score12FontRegular.MeasureString("CONNECTION ERROR") / 2).X, 320), Color.Red);
                 }
             }
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.divisionTexture, PuzzleGame1.Instance().mainScreen.gameOverScreen.pentlyStartPosition, null, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0.0f, new Vector2(PuzzleGame1.Instance().mainScreen.gameOverScreen.divisionTexture.Width / 2, 0), 1f, SpriteEffects.None, 1);

@@ -55,6 +55,7 @@ namespace PuzzleGame.GameManagment.Scoroid
         private Texture2D exitTextureOn;
         private Texture2D exitTextureOff;
         private Texture2D exitShaddow;
+        private Texture2D rectTexture;
 
         private bool controllerquit = false;
 
@@ -82,6 +83,9 @@ namespace PuzzleGame.GameManagment.Scoroid
             exitShaddow = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/ScoreScreen/Buttons/exitShaddow");
 
             exitButton = new ScoreButtons(exitTextureOn, exitTextureOff, exitShaddow);
+
+            rectTexture = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
+            rectTexture.SetData(new[] { Color.White });
         }
 
         /// <summary>
@@ -146,14 +150,25 @@ namespace PuzzleGame.GameManagment.Scoroid
                 // ContentLength must match the written byte count exactly or the request fails; it
                 // is set before GetRequestStream, which sends the headers.
                 request.ContentLength = postBytes.Length;
-                Stream requestStream = request.GetRequestStream();
+                HttpWebResponse response;
+                try
+                {
+                    Stream requestStream = request.GetRequestStream();
 
-                //Sends the responce
-                requestStream.Write(postBytes, 0, postBytes.Length);
-                requestStream.Close();
+                    //Sends the responce
+                    requestStream.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Close();
 
-                //Reads response
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    //Reads response
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException)
+                {
+                    // A refused, failed or timed-out request shows the error banner, as when offline.
+                    success = false;
+                    displaySuccess = true;
+                    return false;
+                }
 
                 //Checks to see if it went threw
                 System.Console.WriteLine(response.StatusCode);
@@ -218,14 +233,25 @@ namespace PuzzleGame.GameManagment.Scoroid
                 //Sets the header values
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = postBytes.Length;
-                Stream requestStream = request.GetRequestStream();
+                HttpWebResponse response;
+                try
+                {
+                    Stream requestStream = request.GetRequestStream();
 
-                //Sends the responce
-                requestStream.Write(postBytes, 0, postBytes.Length);
-                requestStream.Close();
+                    //Sends the responce
+                    requestStream.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Close();
 
-                //Reads response
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    //Reads response
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException)
+                {
+                    // A refused, failed or timed-out request shows the error banner, as when offline.
+                    success = false;
+                    displaySuccess = true;
+                    return false;
+                }
 
                 //Checks to see if it went threw
                 System.Console.WriteLine(response.StatusCode);
@@ -284,14 +310,25 @@ namespace PuzzleGame.GameManagment.Scoroid
                 //Sets the header values
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = postBytes.Length;
-                Stream requestStream = request.GetRequestStream();
+                HttpWebResponse response;
+                try
+                {
+                    Stream requestStream = request.GetRequestStream();
 
-                //Sends the responce
-                requestStream.Write(postBytes, 0, postBytes.Length);
-                requestStream.Close();
+                    //Sends the responce
+                    requestStream.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Close();
 
-                //Reads response
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    //Reads response
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException)
+                {
+                    // A refused, failed or timed-out request shows the error banner, as when offline.
+                    success = false;
+                    displaySuccess = true;
+                    return;
+                }
 
                 //Checks to see if it went threw
                 System.Console.WriteLine(response.StatusCode);
@@ -335,7 +372,7 @@ namespace PuzzleGame.GameManagment.Scoroid
             {
 
                 string data =
-                    "api_key=" + ApiKey + "&game_id=" + GameID + "&response=XML" + "&username=" + Uri.EscapeDataString(accountName.text ?? "") + "&score=" + Score + "&difficuty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL;
+                    "api_key=" + ApiKey + "&game_id=" + GameID + "&response=XML" + "&username=" + Uri.EscapeDataString(accountName.text ?? "") + "&score=" + Score + "&difficulty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL;
 
                 string requestURL = "https://www.scoreoid.com/api/createScore";
 
@@ -350,14 +387,25 @@ namespace PuzzleGame.GameManagment.Scoroid
                 //Sets the header values
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = postBytes.Length;
-                Stream requestStream = request.GetRequestStream();
+                HttpWebResponse response;
+                try
+                {
+                    Stream requestStream = request.GetRequestStream();
 
-                //Sends the responce
-                requestStream.Write(postBytes, 0, postBytes.Length);
-                requestStream.Close();
+                    //Sends the responce
+                    requestStream.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Close();
 
-                //Reads response
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    //Reads response
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException)
+                {
+                    // A refused, failed or timed-out request shows the error banner, as when offline.
+                    success = false;
+                    displaySuccess = true;
+                    return;
+                }
 
                 //Checks to see if it went threw
                 System.Console.WriteLine(response.StatusCode);
@@ -399,7 +447,7 @@ namespace PuzzleGame.GameManagment.Scoroid
             if (isConnected())
             {
                 string data =
-                    "api_key=" + ApiKey + "&game_id=" + GameID + "&response=XML" + "&limit=10" +"&difficuty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL + "&order_by=score";
+                    "api_key=" + ApiKey + "&game_id=" + GameID + "&response=XML" + "&limit=10" +"&difficulty=" + PuzzleGame1.Instance().mainScreen.mainGameLoop.LEVEL + "&order_by=score";
 
                 string requestURL = "https://www.scoreoid.com/api/getBestScores";
 
@@ -414,14 +462,25 @@ namespace PuzzleGame.GameManagment.Scoroid
                 //Sets the header values
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = postBytes.Length;
-                Stream requestStream = request.GetRequestStream();
+                HttpWebResponse response;
+                try
+                {
+                    Stream requestStream = request.GetRequestStream();
 
-                //Sends the responce
-                requestStream.Write(postBytes, 0, postBytes.Length);
-                requestStream.Close();
+                    //Sends the responce
+                    requestStream.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Close();
 
-                //Reads response
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    //Reads response
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException)
+                {
+                    // A refused, failed or timed-out request shows the error banner, as when offline.
+                    success = false;
+                    displaySuccess = true;
+                    return;
+                }
 
                 //Checks to see if it went threw
                 System.Console.WriteLine(response.StatusCode);
@@ -705,14 +764,13 @@ namespace PuzzleGame.GameManagment.Scoroid
         }
 
         /// <summary>
-        /// A new 1x1 white texture is made on every call and tinted by the score colour; the four
-        /// strips each make a two-pixel border edge.
+        /// The 1x1 white texture made in LoadContent is tinted by the score colour; the four strips
+        /// each make a two-pixel border edge.
         /// </summary>
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
             Texture2D texture;
-            texture = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-            texture.SetData(new[] { Color.White });
+            texture = rectTexture;
 
             int borderWidth = 2;
 
@@ -735,10 +793,10 @@ namespace PuzzleGame.GameManagment.Scoroid
 
 
             //Perm Text
-            Vector2 FontOrigin = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
+            Vector2 FontOrigin = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
             classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, FontOrigin, 1.0f, SpriteEffects.None, 1);
 
-            Vector2 FontOrigin2 = PuzzleGame1.fontA12.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
+            Vector2 FontOrigin2 = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
             classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, FontOrigin2, 1.0f, SpriteEffects.None, 1);
 
             accountName.Draw(classSprite);
@@ -756,13 +814,12 @@ namespace PuzzleGame.GameManagment.Scoroid
                 
                 if (success == true)
                 {
-                    // The text is centred with a score16 measurement but drawn in score12, so it
-                    // sits a little left of the centre at x = 505.
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "SUCCESS", new Vector2(505 - (PuzzleGame1.score16FontRegular.MeasureString("SUCCESS") / 2).X, 320), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+                    // The text is centred at x = 505 with the font it is drawn in.
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "SUCCESS", new Vector2(505 - (PuzzleGame1.score12FontRegular.MeasureString("SUCCESS") / 2).X, 320), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
                 }
                 if (success == false)
                 {
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "CONNECTION ERROR", new Vector2(505 - (PuzzleGame1.score16FontRegular.MeasureString("CONNECTION ERROR") / 2).X, 320), Color.Red);
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, "CONNECTION ERROR", new Vector2(505 - (PuzzleGame1.score12FontRegular.MeasureString("CONNECTION ERROR") / 2).X, 320), Color.Red);
                 }
             }
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.divisionTexture, PuzzleGame1.Instance().mainScreen.gameOverScreen.pentlyStartPosition, null, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0f, new Vector2(PuzzleGame1.Instance().mainScreen.gameOverScreen.divisionTexture.Width / 2, 0), 1.0f, SpriteEffects.None, 1);
