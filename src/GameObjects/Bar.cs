@@ -451,8 +451,7 @@ namespace PuzzleGame.GameObjects
 
                 if (waitBeforeExplodeNotch > 6)
                 {
-                    // The last entry in the list is not reached by this check.
-                    if (i < notchList.Count - 1)
+                    if (i < notchList.Count)
                     {
                         notchList.ElementAt(i).texture = BlueNotch;
                         ExplodeNodes en = new ExplodeNodes(notchList.ElementAt(i).position, Color.Blue, 100);
@@ -468,7 +467,7 @@ namespace PuzzleGame.GameObjects
 
                 if (waitBeforeExplodeNotch > 5)
                 {
-                    if (i < notchList.Count - 1)
+                    if (i < notchList.Count)
                     {
                         notchList.ElementAt(i).texture = RedNotch;
                         ExplodeNodes en = new ExplodeNodes(notchList.ElementAt(i).position, Color.Red, 100);

@@ -131,9 +131,9 @@ namespace PuzzleGame.GameObjects
                     flashTime = okayFlashTime;
                 }
 
-                // This player check comes after the enemy check, so its else branch puts flashTime
-                // back to okayFlashTime whenever the player monitor is not 2, even if the enemy
-                // was in panic. The scale is then forced to 1.4 in every case.
+                // The player check comes after the enemy check, and its else branch only resets
+                // player notches, so an enemy panic keeps its fast flash. The scale is then forced
+                // to 1.4 in every case.
                 if (scene.banners.playerMonitorCol == 2)
                 {
                     if (isPlayer)
@@ -142,7 +142,7 @@ namespace PuzzleGame.GameObjects
                         flashTime = panicFlashTime;
                     }
                 }
-                else
+                else if (isPlayer)
                 {
                     scale = 1.4f;
                     flashTime = okayFlashTime;

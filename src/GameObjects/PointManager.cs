@@ -75,6 +75,9 @@ namespace PuzzleGame.GameObjects
             holdGoalColour = true;
 
             this.scene = scene;
+            // The enemy gains are scaled by the survival offset in every mode, so an offset left
+            // by an earlier survival game does not carry into this one.
+            SurvivalMode.survivalOffset = 1;
 
             // Each mode maps to one setup method, and every setup ends by setting movesLeft to
             // maxMoves. A GAMEMODE outside 0 to 3 leaves all tables at zero.
@@ -385,7 +388,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 10;
                 pointsT2 = 30;
                 pointsT3 = 100;
-                pointsT3 = 250;
+                pointsT4 = 250;
             }
             else if(scene.DIFFICULTY == 2)//hard
             {
@@ -396,7 +399,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 5;
                 pointsT2 = 40;
                 pointsT3 = 80;
-                pointsT3 = 150;
+                pointsT4 = 150;
             }
 
             movesLeft = maxMoves;
@@ -438,7 +441,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 20;
                 pointsT2 = 40;
                 pointsT3 = 50;
-                pointsT3 = 100;
+                pointsT4 = 100;
             }
             if (scene.DIFFICULTY == 2)
             {
@@ -449,7 +452,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 5;
                 pointsT2 = 40;
                 pointsT3 = 80;
-                pointsT3 = 150;
+                pointsT4 = 150;
             }
 
             movesLeft = maxMoves;
@@ -515,7 +518,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 30;
                 pointsT2 = 50;
                 pointsT3 = 70;
-                pointsT3 = 90;
+                pointsT4 = 90;
             }
             if (scene.DIFFICULTY == 2)
             {
@@ -526,7 +529,7 @@ namespace PuzzleGame.GameObjects
                 pointsT1 = 10;
                 pointsT2 = 30;
                 pointsT3 = 50;
-                pointsT3 = 80;
+                pointsT4 = 80;
             }
 
             movesLeft = maxMoves;

@@ -45,6 +45,7 @@ namespace PuzzleGame.GameObjects
 			{
 				postion = scene.mainRectangle.returnPos;	// Where should the points be displayed?
 				Pointsholder = points;     // How many points?
+				count = 0;                 // Show the new amount
 				startTime = true;
 				this.destination = destination;
 			}
@@ -114,7 +115,7 @@ namespace PuzzleGame.GameObjects
 				plusOrMinus = "-";
 				Display(_enemyPoints, scene.enemyScoreBar.bottomSpinner.mainPosition);
 			}
-			else
+			else if (_playerPoints > 0)
 			{
 				plusOrMinus = "+";
                 Display(_playerPoints, scene.playerScoreBar.bottomSpinner.mainPosition);

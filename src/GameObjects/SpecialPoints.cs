@@ -53,8 +53,7 @@ namespace PuzzleGame.GameObjects
                     specialDraw = false;
                     specialDrawCount = 0;
 
-                    // If neither flag is set, as after SpecialPointsGen alone, no particles are
-                    // sent.
+                    // Each banner sets one of the flags, so its particles go to one bar.
                     if (sendToPlayer)
                     {
                         scene._pointParticals.Generate(specialPoints, scene.playerScoreBar.bottomSpinner.mainPosition);
@@ -99,10 +98,9 @@ namespace PuzzleGame.GameObjects
                     1);
 
 
-                // The origin is measured with a leading "+", but the drawn string has none, so the
-                // amount sits slightly off centre.
-                Vector2 FontOrigin2 = PuzzleGame1.pointFontRegular.MeasureString("+" + specialPointsDisplay) / 2;
-                Vector2 FontOriginBorder2 = PuzzleGame1.pointFontBorder.MeasureString("+" + specialPointsDisplay) / 2;
+                // The origin is measured on the drawn amount, so the amount is centred.
+                Vector2 FontOrigin2 = PuzzleGame1.pointFontRegular.MeasureString("" + specialPointsDisplay) / 2;
+                Vector2 FontOriginBorder2 = PuzzleGame1.pointFontBorder.MeasureString("" + specialPointsDisplay) / 2;
 
                 classSprite.DrawString(
                     PuzzleGame1.pointFontBorder,
@@ -143,6 +141,9 @@ namespace PuzzleGame.GameObjects
             specialPointsDisplay = "" + _playerPoints;
 
             textMessage = "Perfect!";
+            // The bonus particles go to the player bar.
+            sendToPlayer = true;
+            sendToEnemy = false;
             // Scores are added at once; the particles sent later are only for show.
             scene.pointManager.TotalPlayerScore += _playerPoints;
             scene.pointManager.TotalEnemyScore += _enemyPoints;

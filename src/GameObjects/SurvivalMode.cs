@@ -20,8 +20,9 @@ namespace PuzzleGame.GameObjects
         private bool startSetup = true;
         public int startScores;
         /// <summary>
-        /// Static, so every SurvivalMode instance and any reader of this field share one value; it
-        /// stays 1 until the enemy score first drops to 90% of the start.
+        /// Static, so every SurvivalMode instance and any reader of this field share one value; each
+        /// game's PointManager starts it at 1, and it stays 1 until the enemy score first drops to
+        /// 90% of the start.
         /// </summary>
         public static double survivalOffset = 1;
 

@@ -1208,11 +1208,11 @@ namespace PuzzleGame.GameObjects
         /// </summary>
         private void DrawAnimations(SpriteBatch classSprite)
         {
-            // Polled again each frame, so plugging or unplugging a pad mid-tutorial switches which
-            // page mapping is used.
+            // The page mapping follows the script SetupLevel loaded (the gamepad script has 8
+            // pages), so plugging or unplugging a pad mid-tutorial does not switch it.
             newState = GamePad.GetState(PlayerIndex.One);
 
-            if (newState.IsConnected)
+            if (noOfPages == 8)
             {
 
                 if (pageNumber == 2)
@@ -1408,7 +1408,7 @@ namespace PuzzleGame.GameObjects
         private void RunLevel1animations()
         {
             newState = GamePad.GetState(PlayerIndex.One);
-            if (newState.IsConnected)
+            if (noOfPages == 8)
             {
                 if (pageNumber == 4)
                 {

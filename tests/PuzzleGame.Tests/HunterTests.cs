@@ -26,13 +26,27 @@ namespace PuzzleGame.Tests
             game.WaitUntil(g => GameFixture.Scene.trojanHunter.currTrackedNode != null, 20, "the trojan to land and be tracked");
             Node trojan = game.Do(g => GameFixture.Scene.trojanHunter.currTrackedNode);
             Assert.Equal("trojanNode", trojan.type);
-            int scoreBefore = game.Do(g => GameFixture.Scene.pointManager.TotalPlayerScore);
 
+            // The player's score just before and just after the trojan goes, from a score that
+            // the penalty can't take below zero.
+            game.Do(g => GameFixture.Scene.pointManager.TotalPlayerScore = 1000);
             int seconds = game.Do(g => GameFixture.Scene.trojanHunter.trackForSeconds);
-            game.WaitUntil(g => !GameFixture.Scene.nodesList.Contains(trojan), seconds + 5, "the hunter to destroy the trojan");
+            int scoreBefore = 0, scoreAfter = 0;
+            game.WaitUntil(g =>
+            {
+                int score = GameFixture.Scene.pointManager.TotalPlayerScore;
+                if (GameFixture.Scene.nodesList.Contains(trojan))
+                {
+                    scoreBefore = score;
+                    return false;
+                }
+                scoreAfter = score;
+                return true;
+            }, seconds + 5, "the hunter to destroy the trojan");
 
             Assert.Null(game.Do(g => GameFixture.Scene.trojanHunter.currTrackedNode));
-            Assert.True(game.Do(g => GameFixture.Scene.pointManager.TotalPlayerScore) < scoreBefore);
+            // The penalty is the arcade mode's third tier at the default, medium difficulty.
+            Assert.Equal(scoreBefore - 50, scoreAfter);
             // Only one trojan per request: none comes back on its own.
             game.WaitUntil(g => GameFixture.Scene.nodesList.Count == 36, 20, "the column to refill");
             Assert.DoesNotContain("trojanNode", game.Do(g => GameFixture.Scene.nodesList.Select(n => n.type).ToList()));

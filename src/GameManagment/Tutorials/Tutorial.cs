@@ -282,7 +282,7 @@ namespace PuzzleGame.GameManagment.Tutorials
                 // maximum.
                 scene.playerScoreBar.scoreBar.maxScorePlayer = scene.enemyScoreBar.scoreBar.maxScoreEnemy + 300;
 
-            if (scene.tutWindow.FreezeGame == true)
+            if (scene.tutWindow.FreezeGame == true && scene.enemyScoreBar.shieldList.Count > 0)
             {
                 scene.enemyScoreBar.shieldList.ElementAt(0).HasHalo = true;
             }
