@@ -250,14 +250,13 @@ namespace PuzzleGame.GameObjects
             }
 
 
-            // Removes by index while the list shrinks, so the element after each removal is
-            // skipped. Any empty cell in the block triggers removals regardless of which piece
-            // belonged to it.
+            // When a cell of the block is empty, the pieces no cell of the block holds any more are
+            // removed. The index runs backwards, so a removal skips no element.
             foreach (NodeRectangle rect in SubRectangles)
             {
-                for (int i = 0; i < SubNodes.Count; i++)
+                for (int i = SubNodes.Count - 1; i >= 0; i--)
                 {
-                    if (rect.thisNode == null)
+                    if (rect.thisNode == null && !SubRectangles.Exists(r => r.thisNode == SubNodes.ElementAt(i)))
                     {
                         SubNodes.Remove(SubNodes.ElementAt(i));
                     }

@@ -124,11 +124,15 @@ namespace PuzzleGame.GameObjects
             renderTarget2 = new RenderTarget2D(GraphicsDevice, w, h, false, format, DepthFormat.None);
         }
         /// <summary>
-        /// Rebuilds all three targets from the current back buffer size and format. Unlike
-        /// LoadContent, it keeps whatever sample count pp already holds.
+        /// Rebuilds all three targets from the current back buffer size and format, disposing the
+        /// old ones. Unlike LoadContent, it keeps whatever sample count pp already holds.
         /// </summary>
         public void GraphicsDeviceUpdate()
         {
+            sceneRenderTarget.Dispose();
+            renderTarget1.Dispose();
+            renderTarget2.Dispose();
+
             // Create a render target for the main scene.
             PresentationParameters pp = PuzzleGame1.Instance().GraphicsDevice.PresentationParameters;
             int w = pp.BackBufferWidth;

@@ -270,7 +270,7 @@ namespace PuzzleGame.GameObjects
                                             {
                                                 foreach (NodeRectangle nodeRect3 in scene.NodeRectList)
                                                 {
-                                                    if (nodeRect2 == nodeRect3.nodeBelow && nodeRect.gridPoint == node.gridPoint)
+                                                    if (nodeRect2 == nodeRect3.nodeBelow && nodeRect2.gridPoint == node2.gridPoint)
                                                     {
                                                         node.TrojanMeetsShield(nodeRect, node, nodeRect1, nodeRect2, node2, nodeRect3, check);
                                                         return;

@@ -255,7 +255,7 @@ namespace PuzzleGame.GameObjects
         public void Update(GameTime gameTime)
         {
             //pick a random letter for the decode effect
-            randomizeText = random.Next(0, letterList.Count - 1);
+            randomizeText = random.Next(0, letterList.Count);
             bolloxString = new string[1];
             bolloxString[0] = letterList[randomizeText];
 

@@ -253,8 +253,9 @@ namespace PuzzleGame.GameObjects
                 ringRot += 0.2f;
             }
             // Controls freeze in the last 30% of trackForSeconds ms, for example the last 180 ms
-            // on difficulty 0. This stops a rotation from starting just before the destroy.
-            if (countDownTimer <= trackForSeconds * 0.3f)
+            // on difficulty 0. This stops a rotation from starting just before the destroy; once
+            // the time is up, the destroy above has released them.
+            if (countDownTimer <= trackForSeconds * 0.3f && countDownTimer > 0)
             {
                 Controls.freezeControls = true;
             }

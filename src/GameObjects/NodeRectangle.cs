@@ -183,9 +183,9 @@ namespace PuzzleGame.GameObjects
                     }
                 }
             }
-            // On the floor row the probe may only hit this cell itself. Then falling depends on
-            // this cell's own isFull.
-            if (!nodeBelow.isFull)
+            // On the floor row the probe may only hit this cell itself, and floor pieces never
+            // fall, so the floor row is left out.
+            if (!nodeBelow.isFull && !isBottomNode)
             {
                 if (!scene.isOperating)
                 {

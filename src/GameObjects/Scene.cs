@@ -624,8 +624,8 @@ namespace PuzzleGame.GameObjects
         {
           
             // Generators run only while the board has room, no rotation is in progress, no pause
-            // is pending and the win sequence has not started.
-            if (!nodeGensOff && !isOperating && !tryPause && !waitBeforeExitWin) // if you have to do 'stuff' with the nodes anether one shouldn't be cleated.
+            // is pending and neither the win nor the loss sequence has started.
+            if (!nodeGensOff && !isOperating && !tryPause && !waitBeforeExitWin && !waitBeforeExitLoose) // if you have to do 'stuff' with the nodes anether one shouldn't be cleated.
             {
                 int rand;
                 foreach (NodeGenerator nodeGen in nodeGenList)

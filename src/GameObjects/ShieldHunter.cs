@@ -143,8 +143,8 @@ namespace PuzzleGame.GameObjects
         /// </summary>
         public void DestroyShield()
         {
-            // Controls stay frozen if no matching node or rectangle is found, because only the
-            // branches that remove a node unfreeze them.
+            // Controls are frozen while the node is looked for. If no tracked shield is left, the
+            // end of the method releases them and starts a new search.
             Controls.freezeControls = true;
 
             foreach (Node node in scene.nodesList)
@@ -277,6 +277,9 @@ namespace PuzzleGame.GameObjects
                     }
                 }
             }
+
+            findNextShield = true;
+            Controls.freezeControls = false;
         }
 
         /// <summary>
@@ -384,9 +387,9 @@ namespace PuzzleGame.GameObjects
             }
 
             // In the last tenth of trackForSeconds, counted in ms, the controls freeze and the
-            // ring shrinks and spins twice as fast. This also runs at zero and below, and
-            // DestroyShield unfreezes them again.
-            if (countDownTimer <= (float)trackForSeconds * 0.1f)
+            // ring shrinks and spins twice as fast. Once the time is up, DestroyShield above has
+            // released them.
+            if (countDownTimer <= (float)trackForSeconds * 0.1f && countDownTimer > 0)
             {
                 Controls.freezeControls = true;
                 trackerRingScale -= 0.02f;
