@@ -69,6 +69,7 @@ namespace PuzzleGame.Tests
             Assert.Equal(new[] { "bob", "ada" }, rows);
 
             // With the score server down, a refresh shows the connection error and the page stays.
+            game.WaitUntil(g => !ScoreSystem.displaySuccess, 10, "the last banner to go");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string down = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
