@@ -279,10 +279,10 @@ namespace PuzzleGame
 
             try
             {
-                ManagementObjectSearcher ov = new ManagementObjectSearcher("SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
                 // If the query returns several rows, the last one wins. If it returns none, null
                 // is returned.
-                foreach (ManagementObject obj in ov.Get())
+                foreach (ManagementObject obj in searcher.Get())
                 {
                     var totalMemoryByte = Convert.ToInt64(obj["TotalPhysicalMemory"]);
                     var totalMemoryKB = totalMemoryByte / 1024;

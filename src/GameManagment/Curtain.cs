@@ -14,13 +14,10 @@ namespace PuzzleGame.GameManagment
     internal class Curtain : DrawableGameComponent
     {
         public event EventHandler FadeComplete;
-        private bool fadeType;
+        private bool isSlowFade;
 
-        /// <summary>
-        /// Neither constant is read. Update uses the literal 1000 and 2000 ms values.
-        /// </summary>
         private const float _fadeDuration = 1000f; // Fade duration in milliseconds
-        private const float _fadeDuration2 = 2000f; // Fade duration in milliseconds
+        private const float _slowFadeDuration = 2000f; // Fade duration in milliseconds
 
         private int _fadeValue;
         private bool _isFadingOut;
@@ -36,7 +33,7 @@ namespace PuzzleGame.GameManagment
         public override void Initialize()
         {
             base.Initialize();
-            _spriteBatch = PuzzleGame1.Instance().Services.GetService(typeof(SpriteBatch)) as SpriteBatch; ;
+            _spriteBatch = PuzzleGame1.Instance().Services.GetService(typeof(SpriteBatch)) as SpriteBatch;
         }
 
 
@@ -48,7 +45,7 @@ namespace PuzzleGame.GameManagment
         }
         public void StartFadeOut(GameTime gameTime)
         {
-            fadeType = false;
+            isSlowFade = false;
             _isFadingOut = true;
             _isFadingIn = false;
             _fadingStartTime = gameTime.TotalGameTime.TotalMilliseconds;
@@ -62,7 +59,7 @@ namespace PuzzleGame.GameManagment
         {
             if (_isFadingIn == false)
             {
-                fadeType = false;
+                isSlowFade = false;
                 _isFadingOut = false;
                 _isFadingIn = true;
                 _fadingStartTime = gameTime.TotalGameTime.TotalMilliseconds;
@@ -76,7 +73,7 @@ namespace PuzzleGame.GameManagment
         {
             if (_isFadingIn == false)
             {
-                fadeType = true;
+                isSlowFade = true;
                 _isFadingOut = false;
                 _isFadingIn = true;
                 _fadingStartTime = gameTime.TotalGameTime.TotalMilliseconds;
@@ -88,15 +85,15 @@ namespace PuzzleGame.GameManagment
 
             if (_isFadingOut)
             {
-                if (fadeType == true)
+                if (isSlowFade == true)
                 {
                     // Lerp does not clamp, so past the duration the value overshoots below 0 and
                     // the fade stops. Example: 500 ms into a 1 s fade gives 127.
-                    _fadeValue = (int)(MathHelper.Lerp(1f, 0f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / 2000f)) * 255);
+                    _fadeValue = (int)(MathHelper.Lerp(1f, 0f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / _slowFadeDuration)) * 255);
                 }
                 else
                 {
-                    _fadeValue = (int)(MathHelper.Lerp(1f, 0f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / 1000f)) * 255);
+                    _fadeValue = (int)(MathHelper.Lerp(1f, 0f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / _fadeDuration)) * 255);
                 }
                 if (_fadeValue <= 0)
                 {
@@ -105,13 +102,13 @@ namespace PuzzleGame.GameManagment
             }
             else if (_isFadingIn)
             {
-                if (fadeType == true)
+                if (isSlowFade == true)
                 {
-                    _fadeValue = (int)(MathHelper.Lerp(0f, 1f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / 2000f)) * 255);
+                    _fadeValue = (int)(MathHelper.Lerp(0f, 1f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / _slowFadeDuration)) * 255);
                 }
                 else
                 {
-                    _fadeValue = (int)(MathHelper.Lerp(0f, 1f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / 1000f)) * 255);
+                    _fadeValue = (int)(MathHelper.Lerp(0f, 1f, (float)((gameTime.TotalGameTime.TotalMilliseconds - _fadingStartTime) / _fadeDuration)) * 255);
                 }
                 // Reaching 255 starts the fade-out before the event is raised, so handlers run at
                 // full black with the screen already set to clear.

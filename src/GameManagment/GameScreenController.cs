@@ -251,7 +251,6 @@ namespace PuzzleGame.GameManagment
                 // starts; if there are two or more, none are removed.
                 if (PuzzleGame1.Instance().activeScenes.Count() == 1)
                 {
-                    PuzzleGame.GameObjects.Scene scene = PuzzleGame1.Instance().activeScenes[0];
                     PuzzleGame1.Instance().activeScenes.Remove(PuzzleGame1.Instance().activeScenes[0]);
                 }
 
@@ -271,7 +270,6 @@ namespace PuzzleGame.GameManagment
                 clock.reset();
                 if (PuzzleGame1.Instance().activeScenes.Count() == 1)
                 {
-                    PuzzleGame.GameObjects.Scene scene = PuzzleGame1.Instance().activeScenes[0];
                     PuzzleGame1.Instance().activeScenes.Remove(PuzzleGame1.Instance().activeScenes[0]);
                 }
 

@@ -29,7 +29,7 @@ namespace PuzzleGame.GameManagment
         Color Color5;
        public float introVolume = 0.5f;
         Color StartingColor = new Color(116, 112, 207, 255);
-        Color pixclor = Color.White;
+        Color pixColor = Color.White;
         /// <summary>
         /// Read once when the object is built, so all positions use the viewport size at that
         /// moment.
@@ -65,7 +65,7 @@ namespace PuzzleGame.GameManagment
         string selreLinRam;
         Rectangle logoRect;
 
-        Microsoft.Xna.Framework.Graphics.Texture2D c64cursor;
+        Texture2D c64cursor;
 
         Vector2 c64cursorStartingPos;
         Vector2 cursorStartingPos;
@@ -85,7 +85,7 @@ namespace PuzzleGame.GameManagment
             unpixlogo = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/Intro/unpixlogo");
             c64cursor = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Cursors/c64cursor");
             centerPos = new Vector2(gameViewPort.Width / 2, gameViewPort.Height / 2);
-            originBg = new Vector2((float)(backGround.Width / 2), (float)(backGround.Height / 2));
+            originBg = new Vector2(backGround.Width / 2, backGround.Height / 2);
             introFont = PuzzleGame1.Instance().Content.Load<SpriteFont>("Assets/Fonts/IntroFont");
             Color1 = Color.LightYellow;
             Color2 = Color.DarkRed;
@@ -178,14 +178,14 @@ namespace PuzzleGame.GameManagment
                     if (pixtimer >= 25)
                     {
                         pixtimer = 0;
-                        if (pixclor.A > 0)
+                        if (pixColor.A > 0)
                         {
                             // All four channels drop by 5 together. From 255 they reach exactly 0
                             // after 51 steps, each at least 25 ms apart, so the bytes never wrap.
-                            pixclor.A -= 5;
-                            pixclor.B -= 5;
-                            pixclor.G -= 5;
-                            pixclor.R -= 5;
+                            pixColor.A -= 5;
+                            pixColor.B -= 5;
+                            pixColor.G -= 5;
+                            pixColor.R -= 5;
 
                         }
                         else
@@ -240,7 +240,7 @@ namespace PuzzleGame.GameManagment
 
                 // The split gives four one-letter pieces. LoadCount 0 to 4 shows that many
                 // letters, and any higher value keeps the full word.
-                string[] exg = selreLinLoad.Split(splitChar);
+                string[] letters = selreLinLoad.Split(splitChar);
 
                 if (LoadCount == 0)
                 {
@@ -248,23 +248,23 @@ namespace PuzzleGame.GameManagment
                 }
                 if (LoadCount == 1)
                 {
-                    selreLinLoading = exg[0];
+                    selreLinLoading = letters[0];
                 }
                 if (LoadCount == 2)
                 {
-                    selreLinLoading = exg[0] + exg[1];
+                    selreLinLoading = letters[0] + letters[1];
                 }
                 if (LoadCount == 3)
                 {
-                    selreLinLoading = exg[0] + exg[1] + exg[2];
+                    selreLinLoading = letters[0] + letters[1] + letters[2];
                 }
                 if (LoadCount == 4)
                 {
-                    selreLinLoading = exg[0] + exg[1] + exg[2] + exg[3];
+                    selreLinLoading = letters[0] + letters[1] + letters[2] + letters[3];
                 }
                 if (LoadCount > 4)
                 {
-                    selreLinLoading = exg[0] + exg[1] + exg[2] + exg[3];
+                    selreLinLoading = letters[0] + letters[1] + letters[2] + letters[3];
                 }
 
 
@@ -301,7 +301,7 @@ namespace PuzzleGame.GameManagment
                 }
             }
 
-            if (Microsoft.Xna.Framework.Input.Keyboard.GetState().IsKeyDown(Keys.Enter))
+            if (Keyboard.GetState().IsKeyDown(Keys.Enter))
             {
                 searching = true;
             }
@@ -376,8 +376,8 @@ namespace PuzzleGame.GameManagment
             }
 
             // logoRect's height is the part of the logo revealed so far, taken from the top;
-            // pixclor carries its fade.
-            classSprite.Draw(pixlogo, centerPos, logoRect, pixclor, 0f, originBg, 1.0f, SpriteEffects.None, 0f);
+            // pixColor carries its fade.
+            classSprite.Draw(pixlogo, centerPos, logoRect, pixColor, 0f, originBg, 1.0f, SpriteEffects.None, 0f);
 
             classSprite.End();
             PuzzleGame1.Instance().mainBloomComponent.BeginDraw();

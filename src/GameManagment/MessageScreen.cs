@@ -28,7 +28,6 @@ namespace PuzzleGame.GameManagment
         private Rectangle clickRectangel;
         private string[] displayText;
         private float nextDisplayTimmer;
-        private Vector2 newish = new Vector2(658, 648);
         private int endTimer = 16, countTimerRef = 0;
         private bool displayNext =false;
         private bool isFinished;
@@ -147,26 +146,22 @@ namespace PuzzleGame.GameManagment
         }
 
         /// <summary>
-        /// Draws a rectangle outline with lines lw thick. The right and bottom edges start on
-        /// r.Right and r.Bottom, so they lie outside r, and the right edge is extended by lw to
-        /// fill the corner.
+        /// Draws a rectangle outline with lines lineWidth thick. The right and bottom edges start on
+        /// r.Right and r.Bottom, so they lie outside r, and the right edge is extended by lineWidth
+        /// to fill the corner.
         /// </summary>
         private void DrawRectangle(Rectangle r, SpriteBatch classSprite, Color displayColor, int lineWidth)
         {
-            var rect = pixel;
-            var lw = lineWidth;
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Top, lw, r.Height), displayColor);
-            classSprite.Draw(rect, new Rectangle(r.Right, r.Top, lw, r.Height + lw), displayColor);
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Top, r.Width, lw), displayColor);
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Bottom, r.Width, lw), displayColor);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Top, lineWidth, r.Height), displayColor);
+            classSprite.Draw(pixel, new Rectangle(r.Right, r.Top, lineWidth, r.Height + lineWidth), displayColor);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Top, r.Width, lineWidth), displayColor);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Bottom, r.Width, lineWidth), displayColor);
 
         }
         private void DrawFiledRectangel(Rectangle r, SpriteBatch classSprite, Color displayColor)
         {
 
-            var rect = pixel;
-
-            classSprite.Draw(rect, r, displayColor);
+            classSprite.Draw(pixel, r, displayColor);
 
         }
 
