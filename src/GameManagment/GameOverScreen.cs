@@ -169,7 +169,7 @@ namespace PuzzleGame.GameManagment
             //adds the grid coordinates for the Y locations
             gridYpoints = new List<int>();
             // Y rows for the score lines: 130, 165, 205, 240. Rows 0 and 1 are player and time,
-            // rows 2 and 3 trojan and shield; see shieldspacer in SetSores.
+            // rows 2 and 3 trojan and shield; see shieldspacer in SetScores.
             int startPoint = 130;
             int second = 130 + 35;
             int third = 130 + 35 + 40;
@@ -289,7 +289,7 @@ namespace PuzzleGame.GameManagment
 
 
             // Starting spinner offset from the '=' column: 4 digits at 20 px each = 80 px.
-            // SetSores widens it for longer player scores.
+            // SetScores widens it for longer player scores.
             messureXCount = 4;
             messureX = messureXCount * 20;
 
@@ -356,35 +356,31 @@ namespace PuzzleGame.GameManagment
             totalScoreSpinner.spinnerPosition(new Vector2(GameViewport.Width / 2 + 70, 560));
 
             //testing keyboard input, i have limited it to testing only
-            KeyboardState ks = Keyboard.GetState();
+            KeyboardState keyboardState = Keyboard.GetState();
             // Each F-key test fires only on the frame the key goes down, compared against the
             // game's previous keyboard state. F1, F2 and F3 set DIFFICULTY and recount at once.
-            if (ks.IsKeyDown(Keys.F1) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F1))
+            if (keyboardState.IsKeyDown(Keys.F1) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F1))
             {
                 PuzzleGame1.Instance().mainScreen.mainGameLoop.DIFFICULTY = 0;
-                SetSores();
+                SetScores();
             }
-            KeyboardState ks1 = Keyboard.GetState();
-            if (ks1.IsKeyDown(Keys.F2) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F2))
+            if (keyboardState.IsKeyDown(Keys.F2) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F2))
             {
                 PuzzleGame1.Instance().mainScreen.mainGameLoop.DIFFICULTY = 1;
-                SetSores();
+                SetScores();
             }
-            KeyboardState ks2 = Keyboard.GetState();
-            if (ks2.IsKeyDown(Keys.F3) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F3))
+            if (keyboardState.IsKeyDown(Keys.F3) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.F3))
             {
                 PuzzleGame1.Instance().mainScreen.mainGameLoop.DIFFICULTY = 2;
-                SetSores();
+                SetScores();
             }
 
             //below is for transitions to next game screen
-            KeyboardState ks3 = Keyboard.GetState();
-            if (ks3.IsKeyDown(Keys.Escape) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.Escape))
+            if (keyboardState.IsKeyDown(Keys.Escape) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.Escape))
             {
                 PuzzleGame1.Instance().mainScreen._curtain.StartFadeIn(gameTime);
             }
-            KeyboardState ks4 = Keyboard.GetState();
-            if (ks4.IsKeyDown(Keys.P) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.P))
+            if (keyboardState.IsKeyDown(Keys.P) && PuzzleGame1.Instance().oldState.IsKeyUp(Keys.P))
             {
                 // P skips the spinner animation and goes to the next level directly. F12 below
                 // replays without adding to the level unless the mode rules in StartGame move it
@@ -462,7 +458,7 @@ namespace PuzzleGame.GameManagment
                     nextLevel = true;
                     startGame = true;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     System.Windows.Forms.MessageBox.Show("Button Click Failed");
                 }
@@ -559,7 +555,7 @@ namespace PuzzleGame.GameManagment
             if (scoreTriger && scoreDelay > 100)
             {
 
-                SetSores();
+                SetScores();
                 scoreTriger = false;
             }
 
@@ -693,12 +689,6 @@ namespace PuzzleGame.GameManagment
 
 
 
-        //DISPLAY THE SCORE, this Method is responsible for displying all the level based and non level based scores on the score screen
-        //parameters -
-        //SpriteBatch, Object to draw -CLASS the class is pased in becouse we need to employ SpriteBatch's abilities within this Method,
-        //postionStart -VECTOR2  a vector detaling for beginning position to begin drawing from, 
-        //scoreType -int useful for conveying what type is being drawn so i set this as an int and then employ a number key using if branches 
-        //scoreCount - int we are passing in the count of the difficult based scores such as number of trojans
         void DisplayBetaMessage(SpriteBatch classSprite)
         {
             Vector2 postionStart = new Vector2(GameViewport.Width/2, 60);
@@ -717,6 +707,12 @@ namespace PuzzleGame.GameManagment
            
         }
 
+        //DISPLAY THE SCORE, this Method is responsible for displying all the level based and non level based scores on the score screen
+        //parameters -
+        //SpriteBatch, Object to draw -CLASS the class is pased in becouse we need to employ SpriteBatch's abilities within this Method,
+        //postionStart -VECTOR2  a vector detaling for beginning position to begin drawing from, 
+        //scoreType -int useful for conveying what type is being drawn so i set this as an int and then employ a number key using if branches 
+        //scoreCount - int we are passing in the count of the difficult based scores such as number of trojans
         void DisplayScores(SpriteBatch classSprite, Vector2 postionStart, int scoreType, int scoreCount)
         {
             //this is an union or available space for the rest of the Method
@@ -842,7 +838,7 @@ namespace PuzzleGame.GameManagment
                             Vector2 timesPositionX3 = new Vector2(s3x, postionStart.Y + 3);
   
                             // Time rows always show 50 as the rate, to match timeLeftScore =
-                            // timeCount * 50 in SetSores. Other rows show the difficulty rate.
+                            // timeCount * 50 in SetScores. Other rows show the difficulty rate.
                             if (scoreType == 4)
                             {
                                 Vector2 tempOriginRate = PuzzleGame1.score23FontBold.MeasureString("50") / 2;
@@ -869,7 +865,7 @@ namespace PuzzleGame.GameManagment
 
         }
         
-        void SetSores()
+        void SetScores()
         {
             int shieldspacer = 1;
             ResetBools();
@@ -972,7 +968,7 @@ namespace PuzzleGame.GameManagment
 
 
             // lastpoint.X is the '=' column saved by the last DisplayScores call. Before the first
-            // Draw it is still 0, so spinners placed by an early SetSores line up from the left
+            // Draw it is still 0, so spinners placed by an early SetScores line up from the left
             // edge.
             ownFireWallSpinners.spinnerPosition(new Vector2(lastpoint.X+messureX, gridYpoints[0]));
             timeLeftScoreSpinner.spinnerPosition(new Vector2(lastpoint.X + messureX, gridYpoints[1]-3));
@@ -1033,7 +1029,7 @@ namespace PuzzleGame.GameManagment
             drawSheildBool = false;
             drawTimeBool = false;
             drawplayerBool = false;
-            // Hides the score button too; SetSores or the final-level branch has to show it again.
+            // Hides the score button too; SetScores or the final-level branch has to show it again.
             scoreoidButton.DrawBool = false;
         }
 
@@ -1117,7 +1113,7 @@ namespace PuzzleGame.GameManagment
                 {
                     PuzzleGame1.Instance().activeScenes.Remove(PuzzleGame1.Instance().activeScenes[0]);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     System.Windows.Forms.MessageBox.Show("Loading Level Failed");
                 }

@@ -123,8 +123,7 @@ namespace PuzzleGame.GameManagment
             // Rounds to the nearest ten before storing. For example, 124 becomes 120 and 126
             // becomes 130. Math.Round uses banker's rounding at exact halves, so 125 gives 120 and
             // 135 gives 140.
-            int   newplayerScore = (int)(System.Math.Round(playerScore / 10d) * 10d);
-            playerScoreHolder = newplayerScore;
+            playerScoreHolder = (int)(System.Math.Round(playerScore / 10d) * 10d);
               
            
         }
@@ -134,8 +133,7 @@ namespace PuzzleGame.GameManagment
    
                
              // Same rounding to the nearest ten as PlayerScore.
-             int   newplayerScore = (int)(System.Math.Round(enemyScore / 10d) * 10d);
-            enemyScoreHolder = newplayerScore;
+            enemyScoreHolder = (int)(System.Math.Round(enemyScore / 10d) * 10d);
           
         }
  

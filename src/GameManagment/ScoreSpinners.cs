@@ -327,14 +327,14 @@ namespace PuzzleGame.GameManagment
         void SkipAnimation(int score)
         {
             char[] array = score.ToString().ToCharArray();
-            string[] ss = new string[array.Count()];
+            string[] digits = new string[array.Count()];
             for (int i = 0; i < array.Count(); i++)
             {
-                ss[i] = array[i].ToString();
+                digits[i] = array[i].ToString();
             }
             for (int i = lists.Count(); i > 0; i--)
             {
-                lists[(i - 1)].numberRef = int.Parse(ss[(i - 1)]);
+                lists[(i - 1)].numberRef = int.Parse(digits[(i - 1)]);
                 lists[(i - 1)].skiped = true;
             }
         }
@@ -345,16 +345,16 @@ namespace PuzzleGame.GameManagment
             // The digits come from the absolute value, so a negative score compares as if
             // positive.
             char[] array = Math.Abs(score).ToString().ToCharArray();
-            string[] ss = new string[array.Count()];
+            string[] digits = new string[array.Count()];
             for (int i = 0; i < array.Count(); i++)
             {
-                ss[i] = array[i].ToString();
+                digits[i] = array[i].ToString();
             }
             // Marks spinners as finished from the left until the first one showing a wrong digit.
             // If all of them match, the animation counts as done.
             for (int i = 0; i < lists.Count(); i++)
             {
-                if (lists[i].numberRef != int.Parse(ss[i]))
+                if (lists[i].numberRef != int.Parse(digits[i]))
                 {
                     break;
                 }

@@ -41,7 +41,7 @@ namespace PuzzleGame.GameManagment
         // the struct to hold the audioCue info
         public struct audioItem
         {
-            public Microsoft.Xna.Framework.Audio.Cue audioCue;          // the audio bank refrence
+            public Cue audioCue;                                        // the audio bank refrence
             public bool isPlaying;                                      // is the sound currnetly playing
             public bool isPaused;                                       // is the sound paused
         }
@@ -251,26 +251,26 @@ namespace PuzzleGame.GameManagment
 
         public void PlaySound(string sound)
         {
-            int peg = 0;
-            bool searching = false;
+            int index = 0;
+            bool found = false;
 
-            for (int searcher = 0; searcher < gameAudioList.Count; searcher++)
+            for (int i = 0; i < gameAudioList.Count; i++)
             {
                 // The search does not stop at a match, so with duplicate names the last matching
                 // entry wins. "firewallSecured" is added twice, so only its second entry is ever
                 // played or controlled.
-                if (gameAudioList[searcher].audioCue.Name == sound)
+                if (gameAudioList[i].audioCue.Name == sound)
                 {
-                    searching = true;
-                    peg = searcher;
+                    found = true;
+                    index = i;
                 }
             }
 
 
-            if (searching == true)
+            if (found == true)
             {
                 // audioItem is a struct, so the list entry has to be replaced with a modified
-                // copy. Setting fields on gameAudioList[peg] directly would not compile.
+                // copy. Setting fields on gameAudioList[index] directly would not compile.
                 audioItem temp;
                 temp.isPaused = false;
                 temp.isPlaying = true;
@@ -278,12 +278,12 @@ namespace PuzzleGame.GameManagment
                 // An XACT cue can only be played once, so a fresh cue is fetched from the sound
                 // bank for each play, and the finished one is disposed. A sound that is still
                 // playing is not restarted.
-                if (gameAudioList[peg].audioCue.IsPlaying == false)
+                if (gameAudioList[index].audioCue.IsPlaying == false)
                 {
-                    gameAudioList[peg].audioCue.Dispose();
-                    temp.audioCue = mainSoundBank.GetCue(gameAudioList[peg].audioCue.Name);
-                    gameAudioList[peg] = temp;
-                    gameAudioList[peg].audioCue.Play();
+                    gameAudioList[index].audioCue.Dispose();
+                    temp.audioCue = mainSoundBank.GetCue(gameAudioList[index].audioCue.Name);
+                    gameAudioList[index] = temp;
+                    gameAudioList[index].audioCue.Play();
                 }
 
             }
@@ -291,31 +291,31 @@ namespace PuzzleGame.GameManagment
 
         public void PauseSound(string sound)
         {
-            int peg = 0;
-            bool searching = false;
+            int index = 0;
+            bool found = false;
 
-            for (int searcher = 0; searcher < gameAudioList.Count; searcher++)
+            for (int i = 0; i < gameAudioList.Count; i++)
             {
-                if (gameAudioList[searcher].audioCue.Name == sound)
+                if (gameAudioList[i].audioCue.Name == sound)
                 {
-                    searching = true;
-                    peg = searcher;
+                    found = true;
+                    index = i;
                 }
             }
 
-            if (searching == true)
+            if (found == true)
             {
                 // These methods rely on the isPlaying and isPaused flags rather than the cue's own
                 // state. A cue that finished on its own still counts as playing until it is
                 // stopped.
-                if (gameAudioList[peg].isPlaying == true)
+                if (gameAudioList[index].isPlaying == true)
                 {
                     audioItem temp;
                     temp.isPaused = true;
                     temp.isPlaying = false;
-                    temp.audioCue = gameAudioList[peg].audioCue;
-                    gameAudioList[peg] = temp;
-                    gameAudioList[peg].audioCue.Pause();
+                    temp.audioCue = gameAudioList[index].audioCue;
+                    gameAudioList[index] = temp;
+                    gameAudioList[index].audioCue.Pause();
                 }
 
             }
@@ -323,28 +323,28 @@ namespace PuzzleGame.GameManagment
 
         public void UnpauseSound(string sound)
         {
-            int peg = 0;
-            bool searching = false;
+            int index = 0;
+            bool found = false;
 
-            for (int searcher = 0; searcher < gameAudioList.Count; searcher++)
+            for (int i = 0; i < gameAudioList.Count; i++)
             {
-                if (gameAudioList[searcher].audioCue.Name == sound)
+                if (gameAudioList[i].audioCue.Name == sound)
                 {
-                    searching = true;
-                    peg = searcher;
+                    found = true;
+                    index = i;
                 }
             }
 
-            if (searching == true)
+            if (found == true)
             {
-                if (gameAudioList[peg].isPaused == true)
+                if (gameAudioList[index].isPaused == true)
                 {
                     audioItem temp;
                     temp.isPaused = false;
                     temp.isPlaying = true;
-                    temp.audioCue = gameAudioList[peg].audioCue;
-                    gameAudioList[peg] = temp;
-                    gameAudioList[peg].audioCue.Resume();
+                    temp.audioCue = gameAudioList[index].audioCue;
+                    gameAudioList[index] = temp;
+                    gameAudioList[index].audioCue.Resume();
                 }
 
             }
@@ -352,28 +352,28 @@ namespace PuzzleGame.GameManagment
 
         public void StopSound(string sound)
         {
-            int peg = 0;
-            bool searching = false;
+            int index = 0;
+            bool found = false;
 
-            for (int searcher = 0; searcher < gameAudioList.Count; searcher++)
+            for (int i = 0; i < gameAudioList.Count; i++)
             {
-                if (gameAudioList[searcher].audioCue.Name == sound)
+                if (gameAudioList[i].audioCue.Name == sound)
                 {
-                    searching = true;
-                    peg = searcher;
+                    found = true;
+                    index = i;
                 }
             }
 
-            if (searching == true)
+            if (found == true)
             {
-                if (gameAudioList[peg].isPlaying == true)
+                if (gameAudioList[index].isPlaying == true)
                 {
                     audioItem temp;
                     temp.isPaused = false;
                     temp.isPlaying = false;
-                    temp.audioCue = gameAudioList[peg].audioCue;
-                    gameAudioList[peg] = temp;
-                    gameAudioList[peg].audioCue.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+                    temp.audioCue = gameAudioList[index].audioCue;
+                    gameAudioList[index] = temp;
+                    gameAudioList[index].audioCue.Stop(AudioStopOptions.Immediate);
                 }
 
             }
@@ -392,7 +392,7 @@ namespace PuzzleGame.GameManagment
                     temp.audioCue = gameAudioList[pos].audioCue;
 
                     gameAudioList[pos] = temp;
-                    gameAudioList[pos].audioCue.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+                    gameAudioList[pos].audioCue.Stop(AudioStopOptions.Immediate);
                 }
             }
         }
@@ -463,26 +463,26 @@ namespace PuzzleGame.GameManagment
             // nameRefList and trackList are parallel lists filled by AddSong, so a name's index is
             // also its song's index. Removing from one list without the other would shift every
             // later pairing.
-            int peg = nameRefList.FindIndex(s => s == _trackName);
+            int index = nameRefList.FindIndex(s => s == _trackName);
 
-            if (peg < 0)
+            if (index < 0)
             {
                 // FindIndex returns -1 when the name is absent, so this plays trackList[Count -
                 // 1], the last song added. After introSongsDispose that is the boss track rather
                 // than an intro track.
-                MediaPlayer.Play(trackList.ElementAt(trackList.Count + peg));
+                MediaPlayer.Play(trackList.ElementAt(trackList.Count + index));
                 MediaPlayer.Volume = PuzzleGame1.Instance().mainScreen.soundOptions.MusicVolume;
                 MediaPlayer.IsRepeating = true;
             }
-            else if (peg == 0)
+            else if (index == 0)
             {
-                MediaPlayer.Play(trackList.ElementAt(peg));
+                MediaPlayer.Play(trackList.ElementAt(index));
                 MediaPlayer.Volume = PuzzleGame1.Instance().mainScreen.soundOptions.MusicVolume;
                 MediaPlayer.IsRepeating = true;
             }
-            else if (peg > 0)
+            else if (index > 0)
             {
-                MediaPlayer.Play(trackList.ElementAt(peg));
+                MediaPlayer.Play(trackList.ElementAt(index));
                 MediaPlayer.Volume = PuzzleGame1.Instance().mainScreen.soundOptions.MusicVolume;
                 MediaPlayer.IsRepeating = true;
             }

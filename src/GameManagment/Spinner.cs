@@ -190,10 +190,9 @@ namespace PuzzleGame.GameManagment
 				}
 				else if(type == 2 || type == 3)
 				{
-					int currentIndex = numberRef;
 					// Each digit is one eleventh of the texture height, so numberRef 4 starts at 4
 					// × Height / 11.
-					drawRectangle = new Rectangle(0, type2.Height/frames * currentIndex, type2.Width, type2.Height / frames );
+					drawRectangle = new Rectangle(0, type2.Height/frames * numberRef, type2.Width, type2.Height / frames );
 				}
 			}
 

@@ -111,9 +111,9 @@ namespace PuzzleGame.GameManagment
 
                 type = 3;
 
-                Spinner t = new Spinner(type, _position, i);
+                Spinner spinner = new Spinner(type, _position, i);
 
-                lists.Add(t);
+                lists.Add(spinner);
             }
 
             ResetPostions();
@@ -146,14 +146,14 @@ namespace PuzzleGame.GameManagment
             // Ids are renumbered so that they count down from the list length to 1, left to right,
             // once the list grows.
             int id = lists.Count();
-            foreach (var props in lists)
+            foreach (var spinner in lists)
             {
-                props.id = id;
-                props.type = 3;
+                spinner.id = id;
+                spinner.type = 3;
 
                 if (!isTotalScore)
                 {
-                    props.Reset();
+                    spinner.Reset();
                 }
 
                 id--;
@@ -173,14 +173,14 @@ namespace PuzzleGame.GameManagment
             }
 
             int id = lists.Count();
-            foreach (var props in lists)
+            foreach (var spinner in lists)
             {
-                props.id = id;
+                spinner.id = id;
 
                 if (fullSpinner)
                 {
 
-                    props.type = 2;
+                    spinner.type = 2;
                 }
                 else
                 {
@@ -190,21 +190,21 @@ namespace PuzzleGame.GameManagment
                     if (id == 1)
                     {
 
-                        props.type = 0;
+                        spinner.type = 0;
                     }
                     else if (id == 2)
                     {
-                        props.type = 1;
+                        spinner.type = 1;
                     }
                     else
                     {
-                        props.type = 2;
+                        spinner.type = 2;
                     }
                 }
 
                 if (!isTotalScore)
                 {
-                    props.Reset();
+                    spinner.Reset();
                 }
 
                 id--;
@@ -250,7 +250,7 @@ namespace PuzzleGame.GameManagment
 
         public void Update(GameTime gameTime, int score)
         {
-            int t = 0;
+            int stopped = 0;
             for (int i = 0; i < lists.Count(); i++)
             {
                 if (goToScore)
@@ -261,7 +261,7 @@ namespace PuzzleGame.GameManagment
                     {
                         lists[i].finshed = true;
                         lists[i].moving = false;
-                        t++;
+                        stopped++;
                     }
                 }
                 else
@@ -270,30 +270,30 @@ namespace PuzzleGame.GameManagment
                 }
             }
 
-            if (lists.Count() == t)
+            if (lists.Count() == stopped)
             {
                 skipTheAnimation = true;
             }
 
-            foreach (var props in lists)
+            foreach (var spinner in lists)
             {
-                props.minusScore = minusScore;
+                spinner.minusScore = minusScore;
                 // Each spinner gets fourteen Update calls per frame, so the spin moves fourteen
                 // times as fast as a single call would.
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
-                props.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
+                spinner.Update(gameTime);
             }
 
             // Enter skips only on the frame the key goes down, by comparison with the previous
@@ -312,18 +312,18 @@ namespace PuzzleGame.GameManagment
 
         private void SkipAnimation(int score)
         {
-            char[] n = score.ToString().ToCharArray();
-            var r = new string[n.Count()];
-            for (int d = 0; d < n.Count(); d++)
+            char[] array = score.ToString().ToCharArray();
+            var digits = new string[array.Count()];
+            for (int d = 0; d < array.Count(); d++)
             {
-                r[d] = n[d].ToString();
+                digits[d] = array[d].ToString();
             }
 
             // This assumes the list holds exactly as many spinners as the score has digits. Digit
             // i-1 of the score text goes to spinner i-1.
             for (int i = lists.Count(); i > 0; i--)
             {
-                lists[i - 1].numberRef = int.Parse(r[i - 1]);
+                lists[i - 1].numberRef = int.Parse(digits[i - 1]);
                 lists[i - 1].skiped = true;
 
             }
@@ -331,9 +331,9 @@ namespace PuzzleGame.GameManagment
 
         public void Draw(SpriteBatch classSprite)
         {
-            foreach (var props in lists)
+            foreach (var spinner in lists)
             {
-                props.Draw(classSprite);
+                spinner.Draw(classSprite);
             }
         }
     }
