@@ -76,12 +76,12 @@ namespace PuzzleGame.GameManagment
         List<String> menuOptions = new List<string>();
 
         public static bool playUponEnterRings;
-        public static PuzzleGame.GameObjects.CountDownTimer returnSound = new CountDownTimer();
+        public static CountDownTimer returnSound = new CountDownTimer();
         public static bool playReturnToMenuSound;
 
         Texture2D background2;
         Texture2D background1;
-        Texture2D t;
+        Texture2D pixel;
 
         public void LoadContent()
         {
@@ -94,8 +94,8 @@ namespace PuzzleGame.GameManagment
             background1 = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/MainMenuOptions/Backgrounds/backMenu1a");
             background2 = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/MainMenuOptions/Backgrounds/MenuMask");
             // The 1x1 white texture DrawRectangle stretches, made once.
-            t = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
-            t.SetData(new[] { Color.White });
+            pixel = new Texture2D(PuzzleGame1.Instance().GraphicsDevice, 1, 1);
+            pixel.SetData(new[] { Color.White });
 
             scale = 1f;
 
@@ -383,9 +383,6 @@ namespace PuzzleGame.GameManagment
             // fading or hidden.
             if (fadeInComplete)
             {
-                //Get radius of the slice.
-                float displayWidth = MenuScreen.ringTextureList[1].Width / 2;
-
                 //arcadeClick Menu
                 if (DetectClick(arcadeClickMenu))
                 {
@@ -672,34 +669,20 @@ namespace PuzzleGame.GameManagment
 
         public void DrawOptions(SpriteBatch classSprite, int optionNumber)
         {
-            int numberOfSlices;
-            numberOfSlices = mainSlices.Count();
+            float radians = mainSlices[optionNumber];
 
-            numberOfSlices = numberOfSlices - 2;
+            float radius = MenuScreen.ringTextureList[1].Width / 2;
 
-            float radians;
-            radians = mainSlices[optionNumber];
-
-            float radius;
-            radius = MenuScreen.ringTextureList[1].Width / 2;
-
-            Vector2 d;
-            d = new Vector2();
-            {
-                // The angle runs from the left of the center: 0 puts the item to the left, and
-                // pi/2 puts it above. The label sits 10 pixels outside the ring's radius, then the
-                // whole is scaled with the rings.
-                d.X = (float)(-Math.Cos(radians)) * ((radius + 10) * Rings.scale) + screenCenter.X;
-                d.Y = (float)(-Math.Sin(radians)) * ((radius + 10) * Rings.scale) + screenCenter.Y;
-            }
+            Vector2 position = new Vector2();
+            // The angle runs from the left of the center: 0 puts the item to the left, and
+            // pi/2 puts it above. The label sits 10 pixels outside the ring's radius, then the
+            // whole is scaled with the rings.
+            position.X = (float)(-Math.Cos(radians)) * ((radius + 10) * Rings.scale) + screenCenter.X;
+            position.Y = (float)(-Math.Sin(radians)) * ((radius + 10) * Rings.scale) + screenCenter.Y;
 
             SpriteEffects flip;
 
-            float circleOfSlices;
-            circleOfSlices = MathHelper.TwoPi;
-
-            float increment;
-            increment = circleOfSlices / 8;
+            float increment = MathHelper.TwoPi / 8;
 
             // The top/bottom image is used for the item at exactly 2 * (2pi / 8) = pi/2, which is
             // straight up, and for index 4. The angle is compared as a float with ==, so the value
@@ -716,13 +699,13 @@ namespace PuzzleGame.GameManagment
                 }
 
                 flip = (upDirection > 0 ? SpriteEffects.FlipVertically : SpriteEffects.None);
-                DrawOption(classSprite, menuImage2, d, flip, optionNumber);
+                DrawOption(classSprite, menuImage2, position, flip, optionNumber);
             }
             else
             {
                 // Side items are mirrored so that the arrow points towards the ring. Items left of
                 // the center face right.
-                if (d.X < screenCenter.X)
+                if (position.X < screenCenter.X)
                 {
                     direction = FaceDirection.Right;
                 }
@@ -732,7 +715,7 @@ namespace PuzzleGame.GameManagment
                 }
 
                 flip = (direction > 0 ? SpriteEffects.FlipHorizontally : SpriteEffects.None);
-                DrawOption(classSprite, menuImage1, d, flip, optionNumber);
+                DrawOption(classSprite, menuImage1, position, flip, optionNumber);
             }
         }
 
@@ -781,10 +764,10 @@ namespace PuzzleGame.GameManagment
         {
             // Draws a 2 pixel blue outline around a click box. This is only called in debug mode.
             int size = 2;
-            classSprite.Draw(t, new Rectangle(r.Left, r.Top, size, r.Height), Color.Blue);
-            classSprite.Draw(t, new Rectangle(r.Right, r.Top, size, r.Height), Color.Blue);
-            classSprite.Draw(t, new Rectangle(r.Left, r.Top, r.Width, size), Color.Blue);
-            classSprite.Draw(t, new Rectangle(r.Left, r.Bottom, r.Width, size), Color.Blue);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Top, size, r.Height), Color.Blue);
+            classSprite.Draw(pixel, new Rectangle(r.Right, r.Top, size, r.Height), Color.Blue);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Top, r.Width, size), Color.Blue);
+            classSprite.Draw(pixel, new Rectangle(r.Left, r.Bottom, r.Width, size), Color.Blue);
         }
 
         bool DetectClick(Rectangle clickR)
@@ -793,8 +776,7 @@ namespace PuzzleGame.GameManagment
             // is counted only on the frame it begins.
             if (currMouseState.LeftButton == ButtonState.Pressed && PuzzleGame1.Instance().prevMouseState.LeftButton == ButtonState.Released)
             {
-                Point c = new Point(currMouseState.X, currMouseState.Y);
-                if (clickR.Contains(c))
+                if (clickR.Contains(new Point(currMouseState.X, currMouseState.Y)))
                 {
                     return true;
                 }
@@ -847,31 +829,23 @@ namespace PuzzleGame.GameManagment
         /// </summary>
         Rectangle ReturnRectangles(int sliceNumber)
         {
-            float displayWidth;
-            displayWidth = MenuScreen.ringTextureList[1].Width / 2;
+            float displayWidth = MenuScreen.ringTextureList[1].Width / 2;
 
-            Vector2 d;
-            d = new Vector2();
-            {
-                d.X = (float)(-Math.Cos(mainSlices[sliceNumber])) * ((displayWidth + 10) * Rings.scale) + screenCenter.X;
-                d.Y = (float)(-Math.Sin(mainSlices[sliceNumber])) * ((displayWidth + 10) * Rings.scale) + screenCenter.Y;
-            }
+            Vector2 position = new Vector2();
+            position.X = (float)(-Math.Cos(mainSlices[sliceNumber])) * ((displayWidth + 10) * Rings.scale) + screenCenter.X;
+            position.Y = (float)(-Math.Sin(mainSlices[sliceNumber])) * ((displayWidth + 10) * Rings.scale) + screenCenter.Y;
 
-            float circleOfSlices;
-            circleOfSlices = MathHelper.TwoPi;
-
-            float increment;
-            increment = circleOfSlices / 8;
+            float increment = MathHelper.TwoPi / 8;
 
             int width, height, offsetX, posy, offsetY;
             // For the up/down image, the box is shifted up by its height plus 15 when the item is
             // in the top half of the viewport, and is 15 taller either way. Example: height 40
-            // above the middle gives Y = d.Y - 55 and height 55.
+            // above the middle gives Y = position.Y - 55 and height 55.
             if (mainSlices[sliceNumber] == (increment * 2) || sliceNumber == 4)
             {
                 width = menuImage2.Width;
                 height = menuImage2.Height;
-                if (d.Y < PuzzleGame1.Instance().GraphicsDevice.Viewport.Height / 2)
+                if (position.Y < PuzzleGame1.Instance().GraphicsDevice.Viewport.Height / 2)
                 {
                     posy = height + 15;
                 }
@@ -889,7 +863,7 @@ namespace PuzzleGame.GameManagment
                 // Side items left of the viewport's middle grow leftward from the anchor, and
                 // items on the right grow rightward. The box is centered on Y and is 1.5 times the
                 // image height tall.
-                if (d.X < PuzzleGame1.Instance().GraphicsDevice.Viewport.Width / 2)
+                if (position.X < PuzzleGame1.Instance().GraphicsDevice.Viewport.Width / 2)
                 {
                     offsetX = width;
                 }
@@ -901,8 +875,7 @@ namespace PuzzleGame.GameManagment
                 offsetY = posy;
             }
 
-            Rectangle r = new Rectangle((int)d.X - offsetX, (int)d.Y - posy, width, height + offsetY);
-            return r;
+            return new Rectangle((int)position.X - offsetX, (int)position.Y - posy, width, height + offsetY);
         }
 
         void SelectOption(int destination)

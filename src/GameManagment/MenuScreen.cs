@@ -16,7 +16,7 @@ namespace PuzzleGame.GameManagment
     {
         //Classes
         internal List<Rings> RingsList = new List<Rings>();
-        RingTextures Textureicons = new RingTextures();
+        RingTextures ringTextures = new RingTextures();
         public RingSetup setupRings = new RingSetup();
         LightMovement menuLight = new LightMovement();
         public RingMovement menuMovement = new RingMovement();
@@ -45,7 +45,7 @@ namespace PuzzleGame.GameManagment
         public static bool quitGame = false;
         public static bool startGame = false;
         public bool turning = false;
-        public int cont = 0;
+        public int setupCount = 0;
         Color shadowCol;
         int shadowColInt = 0;
 
@@ -71,7 +71,7 @@ namespace PuzzleGame.GameManagment
         {
             // Ring textures are loaded before the rings are built so that loadRings can read the
             // static ringTextureList.
-            ringTextureList = Textureicons.loadTextures();
+            ringTextureList = ringTextures.loadTextures();
             RingsList = setupRings.loadRings();
             ringCenter = PuzzleGame1.Instance().Content.Load<Texture2D>("Assets/Textures/Menu/Rings/RingCenter");
             mainMenu.LoadContent();
@@ -132,7 +132,7 @@ namespace PuzzleGame.GameManagment
                 PuzzleGame1.Instance().mainScreen.GameSounds.PlaySound("clickGo");
             }
 
-            // Runs its body only on the first call, because cont is incremented there and never
+            // Runs its body only on the first call, because setupCount is incremented there and never
             // reset here.
             setVarablesOnce();
             mainMenu.Update(gameTime, movingVector);
@@ -320,12 +320,12 @@ namespace PuzzleGame.GameManagment
         }
         public void setVarablesOnce()
         {
-            if (cont == 0)
+            if (setupCount == 0)
             {
                 Rings.scale = 0.5f;
                 screenCenter = new Vector2(PuzzleGame1.Instance().GraphicsDevice.Viewport.Width / 2, PuzzleGame1.Instance().GraphicsDevice.Viewport.Height / 2);
                 movingVector = screenCenter;
-                cont++;
+                setupCount++;
             }
             
         }

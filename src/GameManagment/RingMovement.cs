@@ -21,7 +21,7 @@ namespace PuzzleGame.GameManagment
         private Vector2 currentVector;
 
         public bool movingBool;
-        bool goingLeft;
+        bool goingRight;
 
         public int menuPosRef;
 
@@ -61,15 +61,14 @@ namespace PuzzleGame.GameManagment
                 currentVector = currentPosition;
                 lastVector = currentPosition;
 
-                // goingLeft is true when the target's X is larger, so the ring is moving toward
-                // increasing X despite the name.
+                // The ring moves toward increasing X when the target's X is larger.
                 if (currentVector.X < destinationVector.X)
                 {
-                    goingLeft = true;
+                    goingRight = true;
                 }
                 else
                 {
-                    goingLeft = false;
+                    goingRight = false;
                 }
 
                 // If the ring is already at the target, nothing moves, which also avoids
@@ -144,7 +143,7 @@ namespace PuzzleGame.GameManagment
                 // Arrival is checked on X only, and the position snaps to the target once it
                 // passes it. A target with the same X and a different Y would never match and
                 // would move forever.
-                if (currentVector.X > destinationVector.X && goingLeft == true)
+                if (currentVector.X > destinationVector.X && goingRight == true)
                 {
                     currentVector = destinationVector;
                     if(currentVector==destinationPoint0)
@@ -157,7 +156,7 @@ namespace PuzzleGame.GameManagment
                     
                     movingBool = false;
                 }
-                else if (currentVector.X < destinationVector.X && goingLeft == false)
+                else if (currentVector.X < destinationVector.X && goingRight == false)
                 {
                     currentVector = destinationVector;
                     if (currentVector == destinationPoint0)

@@ -59,23 +59,13 @@ namespace PuzzleGame.GameManagment
             floatLists.Clear();
             float circle = (float)(Math.PI * 2);
 
-            float pos1 = circle / 8 * 3;
-            float pos2 = circle / 8 * 4;
+            floatLists.Add(circle / 8 * 3);//first
+            floatLists.Add(circle / 8 * 4);//second
 
-
-            float pos4 = 0.01f;
-            float pos5 = circle / 8 * 1;
-
-            float pos6 = circle / 8 * 6;
-            float pos7 = circle / 8 * 2;
-
-            floatLists.Add(pos1);//first
-            floatLists.Add(pos2);//second
-
-            floatLists.Add(pos4);//third
-            floatLists.Add(pos5);//fourth
-            floatLists.Add(pos6);//fifth
-            floatLists.Add(pos7);//last
+            floatLists.Add(0.01f);//third
+            floatLists.Add(circle / 8 * 1);//fourth
+            floatLists.Add(circle / 8 * 6);//fifth
+            floatLists.Add(circle / 8 * 2);//last
             
             return floatLists;
         }
@@ -89,44 +79,32 @@ namespace PuzzleGame.GameManagment
 
             float circle = (float)(Math.PI * 2);
 
-            float pos1 = (circle / 16) * 2;
-            float pos2 = circle / 16;
-            float pos3 = 0.01f;
-            float pos4 = (circle / 16) * 15;
-            float pos5 = (circle / 16) * 14;
-            floatLists2.Add(pos1);//first
-            floatLists2.Add(pos2);
-            floatLists2.Add(pos3);
-            floatLists2.Add(pos4);//fourth
-            floatLists2.Add(pos5);//last
+            floatLists2.Add((circle / 16) * 2);//first
+            floatLists2.Add(circle / 16);
+            floatLists2.Add(0.01f);
+            floatLists2.Add((circle / 16) * 15);//fourth
+            floatLists2.Add((circle / 16) * 14);//last
             return floatLists2;
         }
 
         /// <summary>
-        /// Six angles starting a quarter turn in, with steps of half a turn split into 7 parts: b ≈
-        /// 0.449, so the first is about 2.02 rad and the last about 4.26 rad. One angle goes to
+        /// Six angles starting a quarter turn in, with steps of half a turn split into 7 parts: step
+        /// ≈ 0.449, so the first is about 2.02 rad and the last about 4.26 rad. One angle goes to
         /// each option label.
         /// </summary>
         public List<float> loadAnglesOptions()
         {
             floatLists1.Clear();
             float circle = (float)(Math.PI * 2);
-            float d = (float)circle / 4;
-            float b = (float)(circle / 2) / 7;
+            float quarterTurn = circle / 4;
+            float step = (circle / 2) / 7;
 
-            float pos7 = (float)((b * 6) + d);
-            float pos21 = (float)b + d;
-            float pos3 = (float)((b * 2) + d);
-             float pos4 = (float)((b * 3) + d);
-             float pos5 = (float)((b * 4) + d);
-             float pos6 = (float)((b * 5) + d);
-
-            floatLists1.Add(pos21);
-            floatLists1.Add(pos3);
-            floatLists1.Add(pos4);
-            floatLists1.Add(pos5);
-            floatLists1.Add(pos6);
-            floatLists1.Add(pos7);
+            floatLists1.Add(step + quarterTurn);
+            floatLists1.Add((step * 2) + quarterTurn);
+            floatLists1.Add((step * 3) + quarterTurn);
+            floatLists1.Add((step * 4) + quarterTurn);
+            floatLists1.Add((step * 5) + quarterTurn);
+            floatLists1.Add((step * 6) + quarterTurn);
 
             return floatLists1;
         }
@@ -139,19 +117,12 @@ namespace PuzzleGame.GameManagment
         {
             menuList.Clear();
 
-            string h = "High Scores";
-            string c = "Options";
-            string x = "Credits";
-            string p = "Casual Mode";
-            string o = "Quit Game";
-            string m = "Tutorial";
-
-            menuList.Add(h);
-            menuList.Add(c);
-            menuList.Add(x);
-            menuList.Add(p);
-            menuList.Add(o);
-            menuList.Add(m);
+            menuList.Add("High Scores");
+            menuList.Add("Options");
+            menuList.Add("Credits");
+            menuList.Add("Casual Mode");
+            menuList.Add("Quit Game");
+            menuList.Add("Tutorial");
             return menuList;
         }
 
@@ -159,17 +130,11 @@ namespace PuzzleGame.GameManagment
         public List<string> loadMainMenuCredits()
         {
             menuList2.Clear();
-            string a = "Alex Morgan";
-            string w = "Jamie Lowe";
-            string r = "Chris Dalton";
-            string s = "Pat Keane";
-            string d = "Robin Ashford";
-
-            menuList2.Add(a);//first
-            menuList2.Add(w);
-            menuList2.Add(r);
-            menuList2.Add(s);
-            menuList2.Add(d);//last
+            menuList2.Add("Alex Morgan");//first
+            menuList2.Add("Jamie Lowe");
+            menuList2.Add("Chris Dalton");
+            menuList2.Add("Pat Keane");
+            menuList2.Add("Robin Ashford");//last
             
 
             return menuList2;
@@ -183,19 +148,12 @@ namespace PuzzleGame.GameManagment
         {
             menuList1.Clear();
 
-            string A = "Difficulty";
-            string B = "Music Volume";
-            string C = "Sfx Volume";
-            string D = "Voice Volume";
-            string Q = "Color Blindness ";
-            string W = "Full Screen";
-
-            menuList1.Add(A);
-            menuList1.Add(B);
-            menuList1.Add(C);
-            menuList1.Add(D);
-            menuList1.Add(Q);
-            menuList1.Add(W);
+            menuList1.Add("Difficulty");
+            menuList1.Add("Music Volume");
+            menuList1.Add("Sfx Volume");
+            menuList1.Add("Voice Volume");
+            menuList1.Add("Color Blindness ");
+            menuList1.Add("Full Screen");
            
             return menuList1;
         }

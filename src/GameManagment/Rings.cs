@@ -34,8 +34,6 @@ namespace PuzzleGame.GameManagment
 
         public Rings(int imageType, bool clockwise, float speed, bool selector)
         {
-            // Not used: the start angle is fixed by direction below.
-            int randomRotation = RandomRotation.Next(0, 3);
             image = MenuScreen.ringTextureList[imageType];
             centerOfImage = new Vector2(image.Width / 2, image.Height / 2);
             this.clockwise = clockwise;
