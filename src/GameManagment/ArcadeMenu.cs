@@ -192,15 +192,14 @@ namespace PuzzleGame.GameManagment
         {
             if (this.DrawBool == true)
             {
-				float buttonImgWidth = ((Texture2D)MenuScreen.ringTextureList[1]).Width / 2;
-				Vector2 angleVector;
-				angleVector = new Vector2();
+				float buttonImgWidth = MenuScreen.ringTextureList[1].Width / 2;
+				Vector2 angleVector = new Vector2();
 				angleVector.X = -(float)System.Math.Cos(arcadeSlice) * ((buttonImgWidth + 10) * Rings.scale) + screenCenter.X;
 				angleVector.Y = -(float)System.Math.Sin(arcadeSlice) * ((buttonImgWidth + 10) * Rings.scale) + screenCenter.Y;
 
 				// The origin is the left-middle of the texture, so the image extends from
 				// angleVector along the slice direction.
-				classSprite.Draw(menuImage3, angleVector, null, displayColor, 0, new Vector2(0f, (float)(menuImage3.Height / 2)), 1f, SpriteEffects.FlipHorizontally, 0);
+				classSprite.Draw(menuImage3, angleVector, null, displayColor, 0, new Vector2(0f, menuImage3.Height / 2), 1f, SpriteEffects.FlipHorizontally, 0);
 
 				Vector2 drawTextOrigin = PuzzleGame1.fontA16.MeasureString(arcadeText) / 2;
 				Vector2 drawTextLocation = new Vector2(angleVector.X + menuImage3.Width / 2, angleVector.Y + menuImage3.Height);

@@ -252,7 +252,7 @@ namespace PuzzleGame.GameManagment
                 Vector2 drawEnd1 = new Vector2(drawBody1.X + button1Rectangle.Width, drawStart1.Y);
 
                 classSprite.Draw(backImage, drawStart1,
-                new System.Nullable<Rectangle>(button1Background), Color.White);
+                button1Background, Color.White);
 
 
                 classSprite.Draw(image, drawStart1,
@@ -262,12 +262,12 @@ namespace PuzzleGame.GameManagment
                 classSprite.Draw(image, drawEnd1,
                   buttonRectangleEnd, new Color(90, 90, 90, 110));
 
-                Vector2 helper1 = PuzzleGame1.fontB14.MeasureString(optionText1) / 2;
+                Vector2 labelOrigin1 = PuzzleGame1.fontB14.MeasureString(optionText1) / 2;
                 Vector2 stringPlace1 = new Vector2(drawBody1.X + button1Rectangle.Width / 2, drawBody1.Y + origin.Y);
                 classSprite.DrawString(PuzzleGame1.fontB14, optionText1, new Vector2(stringPlace1.X + 2, stringPlace1.Y + 2),
-                    textColorLevel1s, 0.0f, helper1, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel1s, 0.0f, labelOrigin1, 1.0f, SpriteEffects.None, 0.5f);
                 classSprite.DrawString(PuzzleGame1.fontB14, optionText1, stringPlace1,
-                    textColorLevel1, 0.0f, helper1, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel1, 0.0f, labelOrigin1, 1.0f, SpriteEffects.None, 0.5f);
 
 
 
@@ -287,34 +287,34 @@ namespace PuzzleGame.GameManagment
 
                 // The x position comes from the rectangle built in Update. Before the first Update
                 // it is 0, so the Yes button would be drawn at the left edge.
-                Vector2 drawStart3 = new Vector2(clickB2Rectangle.X, Position.Y);
+                Vector2 drawStart2 = new Vector2(clickB2Rectangle.X, Position.Y);
 
-                Vector2 drawBody3 = new Vector2(drawStart3.X + buttonRectangleStart.Width, drawStart3.Y);
-                Vector2 drawEnd3 = new Vector2(drawBody3.X + button2Rectangle.Width, drawStart3.Y);
+                Vector2 drawBody2 = new Vector2(drawStart2.X + buttonRectangleStart.Width, drawStart2.Y);
+                Vector2 drawEnd2 = new Vector2(drawBody2.X + button2Rectangle.Width, drawStart2.Y);
 
-                classSprite.Draw(backImage, drawStart3,
-                new System.Nullable<Rectangle>(button2Background), Color.White);
-                classSprite.Draw(image, drawStart3,
+                classSprite.Draw(backImage, drawStart2,
+                button2Background, Color.White);
+                classSprite.Draw(image, drawStart2,
                 buttonRectangleStart,
                 new Color(90, 90, 90, 110));
 
 
-                classSprite.Draw(image, drawBody3,
+                classSprite.Draw(image, drawBody2,
                button2Rectangle,
               new Color(90, 90, 90, 110));
 
 
-                classSprite.Draw(image, drawEnd3,
+                classSprite.Draw(image, drawEnd2,
                 buttonRectangleEnd,
                 new Color(90, 90, 90, 110));
 
 
-                Vector2 helper3 = PuzzleGame1.fontB14.MeasureString(optionText2) / 2;
-                Vector2 stringPlace3 = new Vector2(drawBody3.X + button2Rectangle.Width / 2, drawBody3.Y + origin.Y);
-                classSprite.DrawString(PuzzleGame1.fontB14, optionText2, new Vector2(stringPlace3.X + 2, stringPlace3.Y + 2),
-                    textColorLevel2s, 0.0f, helper3, 1.0f, SpriteEffects.None, 0.5f);
-                classSprite.DrawString(PuzzleGame1.fontB14, optionText2, stringPlace3,
-                    textColorLevel2, 0.0f, helper3, 1.0f, SpriteEffects.None, 0.5f);
+                Vector2 labelOrigin2 = PuzzleGame1.fontB14.MeasureString(optionText2) / 2;
+                Vector2 stringPlace2 = new Vector2(drawBody2.X + button2Rectangle.Width / 2, drawBody2.Y + origin.Y);
+                classSprite.DrawString(PuzzleGame1.fontB14, optionText2, new Vector2(stringPlace2.X + 2, stringPlace2.Y + 2),
+                    textColorLevel2s, 0.0f, labelOrigin2, 1.0f, SpriteEffects.None, 0.5f);
+                classSprite.DrawString(PuzzleGame1.fontB14, optionText2, stringPlace2,
+                    textColorLevel2, 0.0f, labelOrigin2, 1.0f, SpriteEffects.None, 0.5f);
 
 
                 #endregion

@@ -15,9 +15,9 @@ namespace PuzzleGame.GameManagment
         /// <summary>
         /// A quarter of pi places this item up and to the left of the ring centre.
         /// </summary>
-        float arcadeSlice = MathHelper.Pi / 4; 
+        float controlsSlice = MathHelper.Pi / 4; 
 
-        string arcadeText = "Controls";
+        string controlsText = "Controls";
         string menuText = "Main Menu";
 
         protected bool drawBool;
@@ -164,21 +164,21 @@ namespace PuzzleGame.GameManagment
             if (DrawBool)
             {
                 float image1width = MenuScreen.ringTextureList[1].Width / 2;
-                Vector2 arcade;
+                Vector2 controlsPosition;
 
                     // The item sits 10 pixels past half the ring width, scaled, along the
                     // upper-left diagonal from the centre.
-                    arcade = new Vector2((float)(-Math.Cos(arcadeSlice)) * ((image1width + 10f) * Rings.scale) + screenCenter.X,
-                                      (float)(-Math.Sin(arcadeSlice)) * ((image1width + 10f) * Rings.scale) + screenCenter.Y); //upleft
+                    controlsPosition = new Vector2((float)(-Math.Cos(controlsSlice)) * ((image1width + 10f) * Rings.scale) + screenCenter.X,
+                                      (float)(-Math.Sin(controlsSlice)) * ((image1width + 10f) * Rings.scale) + screenCenter.Y); //upleft
                 
 
                 // The origin is the right edge, halfway down the texture, so the image extends
                 // left of the computed point.
-                classSprite.Draw(menuImage3, arcade, null, displayColor, 0f, new Vector2(menuImage3.Width, menuImage3.Height / 2), 1f, SpriteEffects.None, 0f);
+                classSprite.Draw(menuImage3, controlsPosition, null, displayColor, 0f, new Vector2(menuImage3.Width, menuImage3.Height / 2), 1f, SpriteEffects.None, 0f);
 
-                Vector2 textOriginA = PuzzleGame1.fontA16.MeasureString(arcadeText) / 2;
-                Vector2 textPosA = new Vector2(arcade.X - menuImage3.Width / 2, arcade.Y + menuImage3.Height);
-                classSprite.DrawString(PuzzleGame1.fontA16, arcadeText, textPosA, displayColor, 0, textOriginA, 1f,
+                Vector2 textOriginA = PuzzleGame1.fontA16.MeasureString(controlsText) / 2;
+                Vector2 textPosA = new Vector2(controlsPosition.X - menuImage3.Width / 2, controlsPosition.Y + menuImage3.Height);
+                classSprite.DrawString(PuzzleGame1.fontA16, controlsText, textPosA, displayColor, 0, textOriginA, 1f,
                                        SpriteEffects.None, .5f);
             }
             if (displayText)

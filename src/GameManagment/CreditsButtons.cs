@@ -30,10 +30,10 @@ namespace PuzzleGame.GameManagment
         public Rectangle clickRectangle;
         public int bttnType;
 
-        public CreditsButtons(Texture2D texture, Vector2 vector2, int BttnType)
+        public CreditsButtons(Texture2D texture, Vector2 position, int BttnType)
         {
             bttnType = BttnType;
-            this.position = vector2;
+            this.position = position;
             this.image = texture;
             // Origin is the image centre, so position marks the centre of the button. Integer
             // division drops the half pixel on odd sizes.
@@ -68,7 +68,7 @@ namespace PuzzleGame.GameManagment
                 // The hover test reads this button's own mouse snapshot, but the press test reads
                 // the game-wide state on PuzzleGame1. isClicked is only ever set here, never
                 // cleared, so it stays true until a caller resets it through IsClicked.
-                if (this.clickRectangle.Contains(new Point(currMouseState.X, currMouseState.Y)) && PuzzleGame.PuzzleGame1.Instance().currMouseState.LeftButton == ButtonState.Pressed)
+                if (this.clickRectangle.Contains(new Point(currMouseState.X, currMouseState.Y)) && PuzzleGame1.Instance().currMouseState.LeftButton == ButtonState.Pressed)
                 {
                     this.isClicked = true;
                 }

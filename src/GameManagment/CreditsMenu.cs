@@ -698,9 +698,7 @@ namespace PuzzleGame.GameManagment
         private Rectangle ReturnRectangles(int sliceNumber)
         {
             float ringWidth = MenuScreen.ringTextureList[1].Width / 2;
-            Vector2 buttonPos;
-
-            buttonPos = new Vector2();
+            Vector2 buttonPos = new Vector2();
 
             buttonPos.X = -(float)Math.Cos(creditsSlices[sliceNumber]) * ((ringWidth + 10) * Rings.scale) + screenCenter.X;
             buttonPos.Y = -(float)Math.Sin(creditsSlices[sliceNumber]) * ((ringWidth + 10) * Rings.scale) + screenCenter.Y;
@@ -710,8 +708,7 @@ namespace PuzzleGame.GameManagment
             int height1 = menuImage3.Height / 2;
             int height2 = height1 + 10;
 
-            Rectangle rect1 = new Rectangle((int)buttonPos.X - (width1), (int)buttonPos.Y - height1, (int)(width1), menuImage3.Height + height2);
-            return rect1;
+            return new Rectangle((int)buttonPos.X - width1, (int)buttonPos.Y - height1, width1, menuImage3.Height + height2);
         }
         public void Draw(SpriteBatch classSprite)
         {
@@ -721,9 +718,7 @@ namespace PuzzleGame.GameManagment
                 {
                     float AngleOfSelection = creditsSlices[i];
                     float ringWidth = MenuScreen.ringTextureList[1].Width / 2;
-                    Vector2 buttonPos;
-
-                    buttonPos = new Vector2();
+                    Vector2 buttonPos = new Vector2();
 
                     buttonPos.X = -(float)Math.Cos(AngleOfSelection) * ((ringWidth + 10) * Rings.scale) + screenCenter.X;
                     buttonPos.Y = -(float)Math.Sin(AngleOfSelection) * ((ringWidth + 10) * Rings.scale) + screenCenter.Y;
@@ -797,7 +792,7 @@ namespace PuzzleGame.GameManagment
         Texture2D fillRectangle;
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
-            PuzzleGame1 game = (PuzzleGame1)PuzzleGame1.Instance();
+            PuzzleGame1 game = PuzzleGame1.Instance();
             // The 1x1 white texture is made on the first call and kept for the later ones.
             if (fillRectangle == null)
             {
@@ -822,9 +817,9 @@ namespace PuzzleGame.GameManagment
                 if (displayTopList.Count() > 0 && countLine > 0)
                 {
                     int pos = displayTopList.Count() - 1;
-                    string sen = displayTopList[pos];
+                    string line = displayTopList[pos];
                     displayTopList.RemoveAt(pos);
-                    displayTopList.Insert(0, sen);
+                    displayTopList.Insert(0, line);
                     countLine--;
                 }
             }
@@ -832,9 +827,9 @@ namespace PuzzleGame.GameManagment
             {
                 if (displayTopList.Count() > 0 && countLine < (displayTopList.Count() - 15))
                 {
-                    string sen = displayTopList[0];
+                    string line = displayTopList[0];
                     displayTopList.RemoveAt(0);
-                    displayTopList.Add(sen);
+                    displayTopList.Add(line);
                     countLine++;
                 }
             }
@@ -850,18 +845,18 @@ namespace PuzzleGame.GameManagment
                 if (friendlist.Count() > 0)
                 {
                     int pos = friendlist.Count() - 1;
-                    string sen = friendlist[pos];
+                    string line = friendlist[pos];
                     friendlist.RemoveAt(pos);
-                    friendlist.Insert(0, sen);
+                    friendlist.Insert(0, line);
                 }
             }
             else
             {
                 if (friendlist.Count() > 0)
                 {
-                    string sen = friendlist[0];
+                    string line = friendlist[0];
                     friendlist.RemoveAt(0);
-                    friendlist.Add(sen);
+                    friendlist.Add(line);
                 }
             }
         }
@@ -958,12 +953,12 @@ namespace PuzzleGame.GameManagment
         }
         private List<String> getList(string[] text)
         {
-            List<string> l = new List<string>();
+            List<string> list = new List<string>();
             for (int i = 0; i < text.Count(); i++)
             {
-                l.Add(text[i]);
+                list.Add(text[i]);
             }
-            return l;
+            return list;
         }
         private void loadlist(List<string> text)
         {

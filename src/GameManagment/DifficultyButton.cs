@@ -231,14 +231,14 @@ namespace PuzzleGame.GameManagment
 				classSprite.Draw(image, vectorStartButton, buttonRectangleStart, new Color(90, 90, 90, 110) );
 				classSprite.Draw(image, vectorCenterButton, button1Rectangle, new Color(90, 90, 90, 110));
 				classSprite.Draw(image, vectorEndButton, buttonRectangleEnd, new Color(90, 90, 90, 110));
-				// This local origin hides the field. Text is centred on its own measured size,
-				// while this.origin.Y moves it to the vertical middle of the button.
-				Vector2 origin = (PuzzleGame1.fontA16.MeasureString(difficulyLevel1) / 2);
+				// Text is centred on its own measured size, while origin.Y moves it to the vertical
+				// middle of the button.
+				Vector2 origin1 = (PuzzleGame1.fontA16.MeasureString(difficulyLevel1) / 2);
 				Vector2 textCenter = new Vector2(vectorCenterButton.X + ((button1Rectangle.Width )/2), vectorCenterButton.Y + this.origin.Y);
 				// The copy offset by 2px is drawn first as a shadow, then the label is drawn over
 				// it.
-				classSprite.DrawString(PuzzleGame1.fontA16, difficulyLevel1, new Vector2(textCenter.X + 2, textCenter.Y + 2), textColorLevel1s, 0, origin,1.0f, SpriteEffects.None,.5f);
-				classSprite.DrawString(PuzzleGame1.fontA16, difficulyLevel1, textCenter,  textColorLevel1, 0, origin, 1.0f, SpriteEffects.None, .5f);
+				classSprite.DrawString(PuzzleGame1.fontA16, difficulyLevel1, new Vector2(textCenter.X + 2, textCenter.Y + 2), textColorLevel1s, 0, origin1,1.0f, SpriteEffects.None,.5f);
+				classSprite.DrawString(PuzzleGame1.fontA16, difficulyLevel1, textCenter,  textColorLevel1, 0, origin1, 1.0f, SpriteEffects.None, .5f);
 
 				Vector2 vectorStartButton2 = new Vector2(clickB2Rectangle.X, Position.Y);
 				Vector2 vectorCenterButton2 = new Vector2(vectorStartButton2.X + buttonRectangleStart.Width, vectorStartButton2.Y);

@@ -3,7 +3,6 @@ namespace PuzzleGame.GameManagment
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
-    using PuzzleGame; // Added to reference the PuzzleGame master class.
     using System;
 
     /// <summary>
@@ -79,8 +78,6 @@ namespace PuzzleGame.GameManagment
             // volumeMute is taken from the caller every frame, so the state shown always follows
             // the saved options and not any value Save set on this instance.
             this.position = positionVector - this.origin;
-            // The returned keyboard state is discarded, so this call changes nothing.
-            Keyboard.GetState(); // Gets the current state of the keyboard
             this.currMouseState = Mouse.GetState(); // Gets the current state of the mouse.
             if (this.drawBool == true)
             {

@@ -201,10 +201,10 @@ namespace PuzzleGame.GameManagment
                     Rings.DestinationRotation = optionSlices[MenuScreen.currentMainSlice];
                     Rings.mouseControl = true;
 
-                    foreach (var x in PuzzleGame1.Instance().mainScreen.screenMenu.RingsList)
+                    foreach (var ring in PuzzleGame1.Instance().mainScreen.screenMenu.RingsList)
                     {
-                        x.goingtoDestination = false;
-                        x.atDestination = false;
+                        ring.goingtoDestination = false;
+                        ring.atDestination = false;
                     }
                 }
             }
@@ -343,9 +343,8 @@ namespace PuzzleGame.GameManagment
                 {
                     float Dimension = MenuScreen.ringTextureList[1].Width / 2;// game menu middle part image width 
                     float angle = optionSlices[i];
-                    Vector2 vectorAdjustment; // vector rectangle position for each slot, this adjusts every new slot
+                    Vector2 vectorAdjustment = new Vector2(); // vector rectangle position for each slot, this adjusts every new slot
 
-                    vectorAdjustment = new Vector2();
                     vectorAdjustment.X = (float)(-Math.Cos(angle)) * ((Dimension + 10) * Rings.scale) + screenCenter.X;
                     vectorAdjustment.Y = (float)(-Math.Sin(angle)) * ((Dimension + 10) * Rings.scale) + screenCenter.Y;
 

@@ -301,27 +301,27 @@ namespace PuzzleGame.GameManagment
         {
             screenWidthHolder = newScreen;
 
-            int heightTest = 0;
+            int newHeight = 0;
 
             if (screenWidthHolder == 1024)
             {
-                heightTest = 768;
+                newHeight = 768;
             }
             else if (screenWidthHolder == 1280)
             {
-                heightTest = 800;
+                newHeight = 800;
 
 
             }
             else if (screenWidthHolder == 1366)
             {
-                heightTest = 768;
+                newHeight = 768;
 
             }
             // The screen is cleared before and after the device reset. This stops old frame
             // content from showing around the resize.
             PuzzleGame1.Instance().GraphicsDevice.Clear(Color.Black);
-            PuzzleGame1.Instance().graphics.PreferredBackBufferHeight = heightTest;
+            PuzzleGame1.Instance().graphics.PreferredBackBufferHeight = newHeight;
             PuzzleGame1.Instance().graphics.PreferredBackBufferWidth = newScreen;
             PuzzleGame1.Instance().graphics.ApplyChanges();
 
@@ -349,7 +349,7 @@ namespace PuzzleGame.GameManagment
                 Vector2 drawEnd1 = new Vector2(drawBody1.X + button1Rectangle.Width, drawStart1.Y);
 
                 classSprite.Draw(backImage, drawStart1,
-                new System.Nullable<Rectangle>(button1Background), Color.White);
+                button1Background, Color.White);
 
 
                 classSprite.Draw(image, drawStart1,
@@ -362,14 +362,14 @@ namespace PuzzleGame.GameManagment
                 // Half the label size is used as the text origin, so the label is centred on
                 // stringPlace1. stringPlace1 is the middle of the body horizontally and the row's
                 // centre line vertically.
-                Vector2 helper1 = PuzzleGame1.fontB14.MeasureString(screenSize1) / 2;
+                Vector2 labelOrigin1 = PuzzleGame1.fontB14.MeasureString(screenSize1) / 2;
                 Vector2 stringPlace1 = new Vector2(drawBody1.X + button1Rectangle.Width / 2, drawBody1.Y + origin.Y);
                 // The shadow copy is drawn first, 2 pixels down and right, so the main text drawn
                 // next sits on top of it.
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize1, new Vector2(stringPlace1.X + 2, stringPlace1.Y + 2),
-                    textColorLevel1s, 0.0f, helper1, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel1s, 0.0f, labelOrigin1, 1.0f, SpriteEffects.None, 0.5f);
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize1, stringPlace1,
-                    textColorLevel1, 0.0f, helper1, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel1, 0.0f, labelOrigin1, 1.0f, SpriteEffects.None, 0.5f);
 
 
 
@@ -389,7 +389,7 @@ namespace PuzzleGame.GameManagment
                 Vector2 drawEnd2 = new Vector2(drawBody2.X + button2Rectangle.Width, drawStart2.Y);
 
                 classSprite.Draw(backImage, drawStart2,
-                new System.Nullable<Rectangle>(button2Background), Color.White);
+                button2Background, Color.White);
                 classSprite.Draw(image, drawStart2,
                 buttonRectangleStart,
                 new Color(90, 90, 90, 110));
@@ -405,12 +405,12 @@ namespace PuzzleGame.GameManagment
                 new Color(90, 90, 90, 110));
 
 
-                Vector2 helper2 = PuzzleGame1.fontB14.MeasureString(screenSize2) / 2;
+                Vector2 labelOrigin2 = PuzzleGame1.fontB14.MeasureString(screenSize2) / 2;
                 Vector2 stringPlace2 = new Vector2(drawBody2.X + button2Rectangle.Width / 2, drawBody2.Y + origin.Y);
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize2, new Vector2(stringPlace2.X + 2, stringPlace2.Y + 2),
-                    textColorLevel2s, 0.0f, helper2, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel2s, 0.0f, labelOrigin2, 1.0f, SpriteEffects.None, 0.5f);
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize2, stringPlace2,
-                    textColorLevel2, 0.0f, helper2, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel2, 0.0f, labelOrigin2, 1.0f, SpriteEffects.None, 0.5f);
                 #endregion
 
 
@@ -423,7 +423,7 @@ namespace PuzzleGame.GameManagment
                 Vector2 drawEnd3 = new Vector2(drawBody3.X + button3Rectangle.Width, drawStart3.Y);
 
                 classSprite.Draw(backImage, drawStart3,
-                new System.Nullable<Rectangle>(button3Background), Color.White);
+                button3Background, Color.White);
                 classSprite.Draw(image, drawStart3,
                 buttonRectangleStart,
                 new Color(90, 90, 90, 110));
@@ -439,12 +439,12 @@ namespace PuzzleGame.GameManagment
                 new Color(90, 90, 90, 110));
 
 
-                Vector2 helper3 = PuzzleGame1.fontB14.MeasureString(screenSize3) / 2;
+                Vector2 labelOrigin3 = PuzzleGame1.fontB14.MeasureString(screenSize3) / 2;
                 Vector2 stringPlace3 = new Vector2(drawBody3.X + button3Rectangle.Width / 2, drawBody3.Y + origin.Y);
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize3, new Vector2(stringPlace3.X + 2, stringPlace3.Y + 2),
-                    textColorLevel3s, 0.0f, helper3, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel3s, 0.0f, labelOrigin3, 1.0f, SpriteEffects.None, 0.5f);
                 classSprite.DrawString(PuzzleGame1.fontB14, screenSize3, stringPlace3,
-                    textColorLevel3, 0.0f, helper3, 1.0f, SpriteEffects.None, 0.5f);
+                    textColorLevel3, 0.0f, labelOrigin3, 1.0f, SpriteEffects.None, 0.5f);
 
 
                 #endregion

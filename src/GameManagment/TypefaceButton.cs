@@ -17,14 +17,14 @@ namespace PuzzleGame.GameManagment
         private Rectangle clickRect;
         private Rectangle sourceRectangle;
         private Vector2 origin;
-        private bool kindsTypeishThing;
+        private bool pulseOnHover;
         public bool hasBeenClicked;
         private int clickedTimeCounter;
         public MouseState currMouseState;
         public MouseState prevMouseState;
         public bool mouseInButton;
         public int pulseCounter;
-        public bool isPusling;
+        public bool isPulsing;
         private Vector2 highlightButtonPos;
         public bool highLight;
 
@@ -35,11 +35,11 @@ namespace PuzzleGame.GameManagment
         /// _type selects the texture: only "startButton" and "quitButton" load one. Any other value
         /// leaves the texture null, and the constructor then fails on its Width.
         /// </summary>
-        public TypefaceButton(Vector2 _buttonPos, string _type, bool _isPulsing, bool _thatType)
+        public TypefaceButton(Vector2 _buttonPos, string _type, bool _isPulsing, bool _pulseOnHover)
         {
-            kindsTypeishThing = _thatType;
+            pulseOnHover = _pulseOnHover;
             buttonType = _type;
-            isPusling = _isPulsing;
+            isPulsing = _isPulsing;
             LoadContent();
             buttonPos = _buttonPos;
             buttonCol = Color.White;
@@ -125,13 +125,13 @@ namespace PuzzleGame.GameManagment
             if (draw)
             {
                 // A hovered button is drawn 10 px down and right, at the value highlightButtonPos
-                // held when it was built. With kindsTypeishThing set it pulses; otherwise it is
+                // held when it was built. With pulseOnHover set it pulses; otherwise it is
                 // fixed at 1.1×.
-                if (mouseInButton == true && kindsTypeishThing == true)
+                if (mouseInButton == true && pulseOnHover == true)
                 {
                     classSprite.Draw(buttonTexture, highlightButtonPos, sourceRectangle, buttonCol, 0f, origin, scale, SpriteEffects.None, 1f);
                 }
-                else if (mouseInButton == true && kindsTypeishThing == false)
+                else if (mouseInButton == true && pulseOnHover == false)
                 {
                     classSprite.Draw(buttonTexture, highlightButtonPos, sourceRectangle, buttonCol, 0f, origin, 1.1f, SpriteEffects.None, 1f);
                 }

@@ -91,18 +91,18 @@ namespace PuzzleGame.GameManagment
                 if (clickRectangle.Contains(new Point(currMouseState.X, currMouseState.Y)) && PuzzleGame1.Instance().currMouseState.LeftButton == ButtonState.Pressed && PuzzleGame1.Instance().prevMouseState.LeftButton == ButtonState.Released)
                 {
                     isClicked = true;
-                    int tempX = currMouseState.X - (int)this.position.X;
+                    int clickOffsetX = currMouseState.X - (int)this.position.X;
                     // Divides the bar into ten equal segments; a background narrower than 10
                     // pixels makes this zero and the next division throws. The width left over
                     // past the tenth segment counts as the tenth.
-                    int imageLength = bgImage.Width / 10;
-                    int times = System.Math.Min(tempX / imageLength, 9);
+                    int segmentWidth = bgImage.Width / 10;
+                    int segment = System.Math.Min(clickOffsetX / segmentWidth, 9);
                     // Rounds up to the clicked segment, so a click anywhere on the bar gives at
                     // least one step. With a 200-pixel bar, a click 45 pixels in gives 45 / 20 =
                     // 2, then 3, so a level of 0.3.
-                    times++;
+                    segment++;
 
-                    float newLevel = times / 10.0f;
+                    float newLevel = segment / 10.0f;
                     // Saving a new level always clears that channel's mute.
                     Save(newLevel, false);
                 }
@@ -165,8 +165,8 @@ namespace PuzzleGame.GameManagment
                     // Truncates the level to whole markers, so 0.35 draws three. Markers sit side
                     // by side from the bar's left edge, one marker width apart.
                     float volLevel = volumeLevel * 10.0f;
-                    int result = (int)volLevel;
-                    for (int i = 0; i < result; i++)
+                    int markerCount = (int)volLevel;
+                    for (int i = 0; i < markerCount; i++)
                     {
                         int width = i * markerImage.Width;
                         classSprite.Draw(markerImage, new Vector2(position.X + width, position.Y), Color.White);
