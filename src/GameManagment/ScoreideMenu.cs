@@ -27,7 +27,7 @@ namespace PuzzleGame.GameManagment
         Color displayColor;
         List<Scores> scores;
 
-        int count;
+        int fetchCount;
 
         protected bool drawBool;
 
@@ -43,9 +43,9 @@ namespace PuzzleGame.GameManagment
         /// <summary>
         /// Angle in radians used to place the menu image on the ring.
         /// </summary>
-        float arcadeSlice = 2.6561947f;
+        float scoresSlice = 2.6561947f;
 
-        string arcadeText = "High Scores";
+        string scoresText = "High Scores";
         string menuText = "Main Menu";
 
         public void LoadContent()
@@ -145,10 +145,10 @@ namespace PuzzleGame.GameManagment
                     // the button does not repeat.
                     if (PuzzleGame1.Instance().currMouseState.LeftButton == ButtonState.Pressed && PuzzleGame1.Instance().prevMouseState.LeftButton == ButtonState.Released)
                     {
-                        // Resetting count makes the scores fetch again the next time the screen
+                        // Resetting fetchCount makes the scores fetch again the next time the screen
                         // fades in. Clearing fadeInComplete keeps the fetch below from running
                         // again in this frame and using that up.
-                        count = 0; 
+                        fetchCount = 0; 
                         PuzzleGame1.Instance().mainScreen.screenMenu.menuMovement.Move(0, this.screenCenter);
                         fadeIn = false;
                         fadeOut = true;
@@ -165,10 +165,10 @@ namespace PuzzleGame.GameManagment
                 }
             }
 
-            // count guards the fetch so it runs once per fade-in instead of every frame.
-            if (fadeInComplete && count == 0)
+            // fetchCount guards the fetch so it runs once per fade-in instead of every frame.
+            if (fadeInComplete && fetchCount == 0)
             { 
-                count++;
+                fetchCount++;
                 try
                 {
                     PuzzleGame1.Instance().mainScreen.scoreoid.SC_GetScores();
@@ -176,8 +176,8 @@ namespace PuzzleGame.GameManagment
                 }
                 catch (Exception)
                 {
-                    // On failure count goes back to 0, so the fetch is retried on the next update.
-                    count = 0;
+                    // On failure fetchCount goes back to 0, so the fetch is retried on the next update.
+                    fetchCount = 0;
                 }
             }
         }
@@ -192,22 +192,22 @@ namespace PuzzleGame.GameManagment
                 {
                     Viewport viewport = PuzzleGame1.Instance().GraphicsDevice.Viewport;
 
-                    Vector2 pos = new Vector2(viewport.Width / 2, 70);
-                    Vector2 pos1 = new Vector2(viewport.Width / 2, 87);
+                    Vector2 title1Pos = new Vector2(viewport.Width / 2, 70);
+                    Vector2 title2Pos = new Vector2(viewport.Width / 2, 87);
                     Vector2 divPos = new Vector2(viewport.Width / 2, 140);
 
                     Vector2 title1Center = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
                     Vector2 title2Center = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
                     Vector2 scoreTitleCenter = PuzzleGame1.score16FontRegular.MeasureString("High Score - Beta") / 2;
-                    Vector2 powered = PuzzleGame1.score16FontRegular.MeasureString("Powered by www.scoreoid.net") / 2;
+                    Vector2 poweredCenter = PuzzleGame1.score16FontRegular.MeasureString("Powered by www.scoreoid.net") / 2;
 
 
                     classSprite.Draw(ScreenLayer1, new Vector2(viewport.Width / 2 - ScreenLayer1.Width / 2, 20), Color.White);
                     // Both layers are placed using ScreenLayer1's width so they line up.
                     classSprite.Draw(ScreenLayer2, new Vector2(viewport.Width / 2 - ScreenLayer1.Width / 2, 20), Color.White);
 
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, pos, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title1Center, 1, SpriteEffects.None, 1);
-                    classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, pos1, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title2Center, 1, SpriteEffects.None, 1);
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, title1Pos, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title1Center, 1, SpriteEffects.None, 1);
+                    classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, title2Pos, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title2Center, 1, SpriteEffects.None, 1);
                     classSprite.DrawString(PuzzleGame1.score16FontRegular, "High Score - Beta", new Vector2(divPos.X, divPos.Y - 13), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, scoreTitleCenter, 1, SpriteEffects.None, 1);
 
                     // Coloured dividers around the scores table
@@ -219,7 +219,7 @@ namespace PuzzleGame.GameManagment
 
                     classSprite.Draw(divisionTexture, new Vector2(divPos.X, divPos.Y + 240), null, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0,
                         new Vector2(divisionTexture.Width / 2, 0), 1, SpriteEffects.None, 1);
-                    classSprite.DrawString(PuzzleGame1.score16FontRegular, "Powered by www.scoreoid.net", new Vector2(divPos.X, divPos.Y + 256), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, powered, 1, SpriteEffects.None, 1);
+                    classSprite.DrawString(PuzzleGame1.score16FontRegular, "Powered by www.scoreoid.net", new Vector2(divPos.X, divPos.Y + 256), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, poweredCenter, 1, SpriteEffects.None, 1);
 
 
                     // This layer is drawn last, over the scores and dividers.
@@ -229,14 +229,14 @@ namespace PuzzleGame.GameManagment
 
                 Vector2 menuImagePos = new Vector2();
                 // Polar placement: the image sits at the ring radius plus 10, scaled, at
-                // arcadeSlice from the screen centre; negating both terms mirrors the angle
+                // scoresSlice from the screen centre; negating both terms mirrors the angle
                 // through the centre.
-                menuImagePos.X = (float)(-Math.Cos(arcadeSlice)) * ((scoreRadius + 10) * Rings.scale) + screenCenter.X;
-                menuImagePos.Y = (float)(-Math.Sin(arcadeSlice)) * ((scoreRadius + 10) * Rings.scale) + screenCenter.Y;
-                classSprite.Draw(menuImage3, menuImagePos, null, displayColor, 0.0f, new Vector2(0, (int)(menuImage3.Height / 2)), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
-                Vector2 textCenter = PuzzleGame1.fontA16.MeasureString(arcadeText) / 2;
-                Vector2 arcadePos = new Vector2(menuImagePos.X + menuImage3.Width / 2, menuImagePos.Y + menuImage3.Height);
-                classSprite.DrawString(PuzzleGame1.fontA16, arcadeText, arcadePos, displayColor, 0, textCenter, 1.0f, SpriteEffects.None, 0.5f);
+                menuImagePos.X = (float)(-Math.Cos(scoresSlice)) * ((scoreRadius + 10) * Rings.scale) + screenCenter.X;
+                menuImagePos.Y = (float)(-Math.Sin(scoresSlice)) * ((scoreRadius + 10) * Rings.scale) + screenCenter.Y;
+                classSprite.Draw(menuImage3, menuImagePos, null, displayColor, 0.0f, new Vector2(0, menuImage3.Height / 2), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
+                Vector2 textCenter = PuzzleGame1.fontA16.MeasureString(scoresText) / 2;
+                Vector2 scoresTextPos = new Vector2(menuImagePos.X + menuImage3.Width / 2, menuImagePos.Y + menuImage3.Height);
+                classSprite.DrawString(PuzzleGame1.fontA16, scoresText, scoresTextPos, displayColor, 0, textCenter, 1.0f, SpriteEffects.None, 0.5f);
 
             }
             // The hover label follows the mouse, 20 pixels above the pointer.
@@ -252,10 +252,10 @@ namespace PuzzleGame.GameManagment
         {
             try
             {
-                // count is nonzero only after a fetch ran, so nothing is drawn before then.
-                if (count != 0)
+                // fetchCount is nonzero only after a fetch ran, so nothing is drawn before then.
+                if (fetchCount != 0)
                 {
-                    foreach (PuzzleGame.GameManagment.Scoroid.Scores score in scores)
+                    foreach (Scores score in scores)
                     {
                         // Rows sit 19 pixels apart by leaderboard position; position 1 lands at y
                         // = 144, below the top divider at y = 140.

@@ -1375,21 +1375,20 @@ namespace PuzzleGame.GameManagment.Scoreoid
         /// </summary>
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
-            Texture2D rect = rectTexture;
             int borderWidth = 2;
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
-            classSprite.Draw(rect, new Rectangle(r.Right, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Top, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
-            classSprite.Draw(rect, new Rectangle(r.Left, r.Bottom, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+            classSprite.Draw(rectTexture, new Rectangle(r.Right, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Top, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Bottom, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor);
         }
         public void Draw(SpriteBatch classSprite)
         {
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.backGround, new Vector2(PuzzleGame1.Instance().mainScreen.gameOverScreen.GameViewport.Width / 2 - PuzzleGame1.Instance().mainScreen.gameOverScreen.backGround.Width / 2, 0), Color.White);
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreScreenBackground, PuzzleGame1.Instance().mainScreen.gameOverScreen.backgroundPosition, Color.White);
-            Vector2 popMidpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
-            Vector2 katyMidpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
-            classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, popMidpoint, 1f, SpriteEffects.None, 1);
-            classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, katyMidpoint, 1f, SpriteEffects.None, 1);
+            Vector2 title1Midpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title1) / 2;
+            Vector2 title2Midpoint = PuzzleGame1.score12FontRegular.MeasureString(PuzzleGame1.Instance().mainScreen.gameOverScreen.title2) / 2;
+            classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1, PuzzleGame1.Instance().mainScreen.gameOverScreen.title1Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title1Midpoint, 1f, SpriteEffects.None, 1);
+            classSprite.DrawString(PuzzleGame1.score12FontRegular, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2, PuzzleGame1.Instance().mainScreen.gameOverScreen.title2Position, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, title2Midpoint, 1f, SpriteEffects.None, 1);
 
             accountName.Draw(classSprite);
             if (Selector == 2)
@@ -1466,14 +1465,12 @@ namespace PuzzleGame.GameManagment.Scoreoid
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenFrame, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos, Color.White);
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenFrame2, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos, Color.White);
             classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomOverlay, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos, Color.White);
-            {
-                Vector2 totalScoreMidpoint = PuzzleGame1.score16FontRegular.MeasureString("Total Score") / 2;
-                classSprite.DrawString(PuzzleGame1.score16FontRegular, "Total Score", PuzzleGame1.Instance().mainScreen.gameOverScreen.totalScoreText, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, totalScoreMidpoint, 1f, SpriteEffects.None, 1);
-                PuzzleGame1.Instance().mainScreen.gameOverScreen.totalScoreSpinner.Draw(classSprite);
-                classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenShadow, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos, Color.White);
-                classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenGlare, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos + new Vector2(0, -10), Color.White);
-                exitButton.Draw(classSprite);
-            }
+            Vector2 totalScoreMidpoint = PuzzleGame1.score16FontRegular.MeasureString("Total Score") / 2;
+            classSprite.DrawString(PuzzleGame1.score16FontRegular, "Total Score", PuzzleGame1.Instance().mainScreen.gameOverScreen.totalScoreText, PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor, 0, totalScoreMidpoint, 1f, SpriteEffects.None, 1);
+            PuzzleGame1.Instance().mainScreen.gameOverScreen.totalScoreSpinner.Draw(classSprite);
+            classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenShadow, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos, Color.White);
+            classSprite.Draw(PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreBottomScreenGlare, PuzzleGame1.Instance().mainScreen.gameOverScreen.bottomPanelPos + new Vector2(0, -10), Color.White);
+            exitButton.Draw(classSprite);
         }
         #endregion
     }

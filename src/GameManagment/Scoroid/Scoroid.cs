@@ -17,7 +17,7 @@ namespace PuzzleGame.GameManagment.Scoroid
     class Scoroid
     {
        //MOUSE
-       private Rectangle mousePos = new Rectangle((int)Mouse.GetState().X, (int)Mouse.GetState().Y, 15, 15);
+       private Rectangle mousePos = new Rectangle(Mouse.GetState().X, Mouse.GetState().Y, 15, 15);
         
         //Text redering 
         private StreamReader streamText;
@@ -633,7 +633,7 @@ namespace PuzzleGame.GameManagment.Scoroid
                 starting = false;
             }
 
-            mousePos = new Rectangle((int)Mouse.GetState().X, (int)Mouse.GetState().Y, 15, 15);
+            mousePos = new Rectangle(Mouse.GetState().X, Mouse.GetState().Y, 15, 15);
 
             GamePadState gamePadState = GamePad.GetState(PlayerIndex.One);
             GamePadButtons gamePadButtons = gamePadState.Buttons;
@@ -769,18 +769,15 @@ namespace PuzzleGame.GameManagment.Scoroid
         /// </summary>
         public void DrawRectangle(Rectangle r, SpriteBatch classSprite)
         {
-            Texture2D texture;
-            texture = rectTexture;
-
             int borderWidth = 2;
 
 
-            classSprite.Draw(texture, new Rectangle(r.Left, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //левая
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //левая
             // The right and bottom strips start at r.Right and r.Bottom, so the frame reaches two
             // pixels past the rectangle on those sides.
-            classSprite.Draw(texture, new Rectangle(r.Right, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //правая
-            classSprite.Draw(texture, new Rectangle(r.Left, r.Top, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //верхняя
-            classSprite.Draw(texture, new Rectangle(r.Left, r.Bottom, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //нижняя
+            classSprite.Draw(rectTexture, new Rectangle(r.Right, r.Top, borderWidth, r.Height), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //правая
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Top, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //верхняя
+            classSprite.Draw(rectTexture, new Rectangle(r.Left, r.Bottom, r.Width, borderWidth), PuzzleGame1.Instance().mainScreen.gameOverScreen.scoreColor); //нижняя
 
         }
 
