@@ -253,14 +253,14 @@ namespace PuzzleGame.GameObjects
         /// lower on screen and loses the top flag, so only one notch is flagged as top in the
         /// stack.
         /// </summary>
-        void CleanUpdate(BarNotch BN1)
+        void CleanUpdate(BarNotch newTop)
         {
             foreach (BarNotch bn in notchList)
             {
                 // Set Top
-                if (bn.position.Y > BN1.position.Y)
+                if (bn.position.Y > newTop.position.Y)
                 {
-                    BN1.isTop = true;
+                    newTop.isTop = true;
                     bn.isTop = false;
                 }
             }
@@ -664,7 +664,7 @@ namespace PuzzleGame.GameObjects
     }
 
     #region OPTIONAL
-    public class Particle1
+    public class Particle
     {
         public Texture2D particleTexture { get; set; }
         public Vector2 particlePosition { get; set; }
@@ -676,7 +676,7 @@ namespace PuzzleGame.GameObjects
         public int particleLifeTime { get; set; }
 
 
-        public Particle1(Texture2D particleTexture, Vector2 particlePosition, Vector2 particleSpeed, float particleRotation,
+        public Particle(Texture2D particleTexture, Vector2 particlePosition, Vector2 particleSpeed, float particleRotation,
             float particleAngularVelocity, Color particleColor, float particleSize, int particleLifeTime)
         {
             this.particleTexture = particleTexture;
@@ -725,9 +725,6 @@ namespace PuzzleGame.GameObjects
 
         protected override void LoadContent()
         {
-            IGraphicsDeviceService graphicsService =
-                (IGraphicsDeviceService)Game.Services.GetService(typeof(IGraphicsDeviceService));
-
             verts = new VertexPositionTexture[4];
 
             // These indices make two triangles, 0-1-2 and 2-1-3, that share the 1-2 diagonal and

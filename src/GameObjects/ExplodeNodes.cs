@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace PuzzleGame.GameObjects
 {  
     /// <summary>
-    /// Furnishes the handling of the explode particle effect (using the particle1 class) when nodes are removed from the scene. Removed nodes are added to the particle list and their coordinates and colour can then be applied to the particle holder, creating particles appearing to spawn at that node's position. The velocity of the particles relative to the colour of the nodes causes a desired effect.
+    /// Furnishes the handling of the explode particle effect (using the Particle class) when nodes are removed from the scene. Removed nodes are added to the particle list and their coordinates and colour can then be applied to the particle holder, creating particles appearing to spawn at that node's position. The velocity of the particles relative to the colour of the nodes causes a desired effect.
     /// </summary>
     public class ExplodeNodes
     {
@@ -21,7 +21,7 @@ namespace PuzzleGame.GameObjects
 
         Random random;
         List<Texture2D> textures = new List<Texture2D>();
-        List<Particle1> particles;
+        List<Particle> particles;
         /// <summary>
         /// Can be used to add Colour-based or colour-independent velocity
         /// to mimic the effect of implosion/explosion. e.g. Red = moves up,
@@ -55,7 +55,7 @@ namespace PuzzleGame.GameObjects
                 flashBoolCounter = 0;
             }       
             position = _position;
-            particles = new List<Particle1>();
+            particles = new List<Particle>();
             // Each instance seeds its own Random from the clock, so explosions created in the same
             // tick can produce the same particle pattern.
             random = new Random();
@@ -72,7 +72,7 @@ namespace PuzzleGame.GameObjects
         /// bi-directional and increasing the breadth of the effect.
         /// </summary>
         /// <returns></returns>
-        private Particle1 GenerateNewParticle1()
+        private Particle GenerateNewParticle1()
         {
             //Texture
             Texture2D texture = textures[random.Next(textures.Count)];
@@ -98,11 +98,11 @@ namespace PuzzleGame.GameObjects
 
 
             //return particle
-            return new Particle1(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
+            return new Particle(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
 
 
         }
-        private Particle1 GenerateNewParticle2()
+        private Particle GenerateNewParticle2()
         {
             //Texture
             Texture2D texture = textures[random.Next(textures.Count)];
@@ -128,11 +128,11 @@ namespace PuzzleGame.GameObjects
 
 
             //return particle
-            return new Particle1(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
+            return new Particle(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
 
 
         }
-        private Particle1 GenerateNewParticle3()
+        private Particle GenerateNewParticle3()
         {
             //Texture
             Texture2D texture = textures[random.Next(textures.Count)];
@@ -158,9 +158,9 @@ namespace PuzzleGame.GameObjects
 
 
             //return particle
-            return new Particle1(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
+            return new Particle(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
         }
-        private Particle1 GenerateNewParticle4()
+        private Particle GenerateNewParticle4()
         {
             //Texture
             Texture2D texture = textures[random.Next(textures.Count)];
@@ -186,7 +186,7 @@ namespace PuzzleGame.GameObjects
 
 
             //return particle
-            return new Particle1(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
+            return new Particle(texture, position, velocity, rotation, speed, particleColour, size, particleLifeTime);
         }
         public void Update(GameTime gameTime)
         {

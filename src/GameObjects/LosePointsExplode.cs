@@ -17,7 +17,7 @@ namespace PuzzleGame.GameObjects
         private Texture2D particle1, particle2, particle3, particle4;
         public Color particleColour;
         private Random random;
-        private List<Particle1> particles;
+        private List<Particle> particles;
         public float systemRotationX = 1;
         public float systemRotationY = -1;
         public float systemMinusRotationX = 0.45f;
@@ -48,7 +48,7 @@ namespace PuzzleGame.GameObjects
             
 
             this.position = position;
-            particles = new List<Particle1>();
+            particles = new List<Particle>();
             random = new Random();
 
             textures.Add(particle1);
@@ -60,62 +60,58 @@ namespace PuzzleGame.GameObjects
 
         //--------------------------------------------------------------------------------------
 
-        private Particle1 GenerateNewParticle1()
+        private Particle GenerateNewParticle1()
         {
-            Texture2D textures2 = textures[random.Next(textures.Count)];
-            Vector2 position2 = position;
+            Texture2D texture = textures[random.Next(textures.Count)];
             // Each generator aims a different quadrant. Random.Next has an exclusive upper bound,
             // so this one gives 1..9 on both axes.
-            Vector2 velocity2 = new Vector2((float)random.Next(1, 10), (float)random.Next(1, 10));
+            Vector2 velocity = new Vector2(random.Next(1, 10), random.Next(1, 10));
             float angle = random.Next(0, 5);
             float angularVelocity = (float)random.NextDouble();
             float size = (float)random.NextDouble();
             // Lifetime is 5 to 19 updates, because Next(15) returns 0..14.
             int ttl = 5 + random.Next(15);
 
-            return new Particle1(textures2, position2, velocity2, angle, angularVelocity, particleColour, size, ttl);
+            return new Particle(texture, position, velocity, angle, angularVelocity, particleColour, size, ttl);
         }
 
         //--
-        private Particle1 GenerateNewParticle2()
+        private Particle GenerateNewParticle2()
         {
-            Texture2D textures2 = textures[random.Next(textures.Count)];
-            Vector2 position2 = position;
-            Vector2 velocity2 = new Vector2((float)random.Next(-10, 0), (float)random.Next(-5, 0));
+            Texture2D texture = textures[random.Next(textures.Count)];
+            Vector2 velocity = new Vector2(random.Next(-10, 0), random.Next(-5, 0));
             float angle = random.Next(0, 5);
             float angularVelocity = (float)random.NextDouble();
             float size = (float)random.NextDouble();
             int ttl = 5 + random.Next(15);
 
-            return new Particle1(textures2, position2, velocity2, angle, angularVelocity, particleColour, size, ttl);
+            return new Particle(texture, position, velocity, angle, angularVelocity, particleColour, size, ttl);
         }
 
         //--
-        private Particle1 GenerateNewParticle3()
+        private Particle GenerateNewParticle3()
         {
-            Texture2D textures2 = textures[random.Next(textures.Count)];
-            Vector2 position2 = position;
-            Vector2 velocity2 = new Vector2((float)random.Next(0, 10), (float)random.Next(-10, 0));
+            Texture2D texture = textures[random.Next(textures.Count)];
+            Vector2 velocity = new Vector2(random.Next(0, 10), random.Next(-10, 0));
             float angle = random.Next(0, 5);
             float angularVelocity = (float)random.NextDouble();
             float size = (float)random.NextDouble();
             int ttl = 5 + random.Next(15);
 
-            return new Particle1(textures2, position2, velocity2, angle, angularVelocity, particleColour, size, ttl);
+            return new Particle(texture, position, velocity, angle, angularVelocity, particleColour, size, ttl);
         }
 
         //--
-        private Particle1 GenerateNewParticle4()
+        private Particle GenerateNewParticle4()
         {
-            Texture2D textures2 = textures[random.Next(textures.Count)];
-            Vector2 position2 = position;
-            Vector2 velocity2 = new Vector2((float)random.Next(-10, 0), (float)random.Next(0, 10));
+            Texture2D texture = textures[random.Next(textures.Count)];
+            Vector2 velocity = new Vector2(random.Next(-10, 0), random.Next(0, 10));
             float angle = random.Next(0, 5);
             float angularVelocity = (float)random.NextDouble();
             float size = (float)random.NextDouble();
             int ttl = 5 + random.Next(15);
 
-            return new Particle1(textures2, position2, velocity2, angle, angularVelocity, particleColour, size, ttl);
+            return new Particle(texture, position, velocity, angle, angularVelocity, particleColour, size, ttl);
         }
 
         //--------------------------------------------------------------------------------------

@@ -16,7 +16,7 @@ namespace PuzzleGame.GameObjects
     {
         public Scene scene;
         private Random random;
-        public List<PointParticle1> pParticle;
+        public List<PointParticle> pParticle;
         List<Texture2D> textures = new List<Texture2D>();
 
         public PointsParticles(Scene scene)
@@ -29,22 +29,21 @@ namespace PuzzleGame.GameObjects
             textures.Add(Scene.particle1);
             textures.Add(Scene.particle1);
 
-            pParticle = new List<PointParticle1>();
+            pParticle = new List<PointParticle>();
             random = new Random();
         }
 
-        private PointParticle1 GenerateNewParticles(Vector2 destination)
+        private PointParticle GenerateNewParticles(Vector2 destination)
         {
             Texture2D texture = textures[random.Next(textures.Count)];
 
             // Spawn point is a random offset of up to 20 pixels either way from the scene offset;
             // the upper bound of Random.Next is exclusive.
             Vector2 position = new Vector2(random.Next((int)(Scene.SceneOffSet.X - 20), (int)(Scene.SceneOffSet.X + 20)), random.Next((int)(Scene.SceneOffSet.Y - 20), (int)(Scene.SceneOffSet.Y + 20)));
-            Vector2 velocity = destination;
-            // Timer is a random value from 4 to 9 inclusive.
-            int timer = random.Next(4, 10);
+            // Speed is a random value from 4 to 9 inclusive.
+            int speed = random.Next(4, 10);
 
-            return new PointParticle1(position, velocity, texture, Scene.SceneOffSet, timer);
+            return new PointParticle(position, destination, texture, Scene.SceneOffSet, speed);
         }
 
         public void Update(GameTime gameTime)

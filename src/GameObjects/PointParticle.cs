@@ -9,7 +9,7 @@ using PuzzleGame.GameManagment;
 
 namespace PuzzleGame.GameObjects
 {
-    class PointParticle1
+    class PointParticle
     {
 
         private Texture2D image;
@@ -32,7 +32,7 @@ namespace PuzzleGame.GameObjects
         /// not per second. If postion equals destination, the vector has zero length and
         /// normalising it yields NaN.
         /// </summary>
-        public PointParticle1(Vector2 postion, Vector2 destination,
+        public PointParticle(Vector2 postion, Vector2 destination,
             Texture2D image, Vector2 centerofscreen, int speed)
         {
 
@@ -42,7 +42,7 @@ namespace PuzzleGame.GameObjects
             this.movement = this.destination - this.postion; 
             movement.Normalize();
             this.centerofscreen = centerofscreen;
-            this.speed = (float)speed;
+            this.speed = speed;
             this.finshed = false;
            
 
@@ -69,7 +69,7 @@ namespace PuzzleGame.GameObjects
         public void Draw(SpriteBatch classSprite)
         {
             // The texture is drawn at half scale and centred on the position.
-            classSprite.Draw(image, Postion, null, Color.White, 0, new Vector2((float)(image.Width / 2),(float)(image.Height / 2)), .5f,SpriteEffects.None, 0);
+            classSprite.Draw(image, Postion, null, Color.White, 0, new Vector2(image.Width / 2, image.Height / 2), .5f,SpriteEffects.None, 0);
         }
 
 
