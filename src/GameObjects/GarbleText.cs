@@ -12,75 +12,6 @@ namespace PuzzleGame.GameObjects
     /// </summary>
     public class GarbleText
     {
-        string a1 = "a";
-        string a = "A";
-        string b1 = "b";
-        string b = "B";
-        string C1 = "c";
-        string c = "C";
-        string D1 = "d";
-        string d = "D";
-        string e1 = "e";
-        string E = "E";
-        string f1 = "f";
-        string F = "F";
-        string G1 = "g";
-        string g = "G";
-        string h1 = "h";
-        string H = "H";
-        string i1 = "i";
-        string I = "I";
-        string j1 = "j";
-        string j = "J";
-        string k1 = "k";
-        string k = "K";
-        string l1 = "l";
-        string l = "L";
-        string m1 = "m";
-        string m = "M";
-        string n1 = "n";
-        string N = "N";
-        string o1 = "o";
-        string o = "O";
-        string p1 = "p";
-        string p = "P";
-        string q1 = "q";
-        string q = "Q";
-        string r1 = "r";
-        string r = "R";
-        string s1 = "s";
-        string s = "S";
-        string t1 = "t";
-        string t = "T";
-        string u1 = "u";
-        string u = "U";
-        string v1 = "v";
-        string v = "V";
-        string w1 = "w";
-        string w = "W";
-        string x1 = "x";
-        string x = "X";
-        string y1 = "y";
-        string y = "Y";
-        /// <summary>
-        /// Both z1 and z hold the uppercase letter, so the pool has no lowercase z.
-        /// </summary>
-        string z1 = "Z";
-        string z = "Z";
-        string aa1 = "<";
-        string aa2 = ">";
-        string aa3 = "?";
-        string aa4 = "@";
-        string aa5 = "~";
-        string aa6 = "#";
-        string aa7 = "}";
-        string aa8 = "{";
-        string aa9 = "]";
-        string aa10 = "[";
-        string aa11 = "*";
-        string aa12 = "&";
-        string aa13 = "%";
-        string aa14 = "$";
 
         //Strings
         public Scene scene;
@@ -91,14 +22,14 @@ namespace PuzzleGame.GameObjects
         private int randomizeText = 0;
         public List<string[]> messageList = new List<string[]>();
         public List<string[]> savedList = new List<string[]>();
-        public int enumBINT = 0;
-        public int enumBINTAfter = 1;
-        public int counter2 = 0;
+        public int decodeIndex = 0;
+        public int nextDecodeIndex = 1;
+        public int decodeCounter = 0;
         public int fontWidth = 10;
         public int deCodeSpeed = 3;
         public bool Operate = false;
         public string[] savedString;
-        public string[] bolloxString;
+        public string[] randomLetter;
         public string resultString;
         public List<StringPos> resultList = new List<StringPos>();
         public int limitofmessages = 4;
@@ -160,72 +91,72 @@ namespace PuzzleGame.GameObjects
         public void LoadContent()
         {
 
-            letterList.Add(a1);
-            letterList.Add(a);
-            letterList.Add(b1);
-            letterList.Add(b);
-            letterList.Add(C1);
-            letterList.Add(c);
-            letterList.Add(D1);
-            letterList.Add(d);
-            letterList.Add(e1);
-            letterList.Add(E);
-            letterList.Add(f1);
-            letterList.Add(F);
-            letterList.Add(G1);
-            letterList.Add(g);
-            letterList.Add(h1);
-            letterList.Add(H);
-            letterList.Add(i1);
-            letterList.Add(I);
-            letterList.Add(j1);
-            letterList.Add(j);
-            letterList.Add(k1);
-            letterList.Add(k);
-            letterList.Add(l1);
-            letterList.Add(l);
-            letterList.Add(m1);
-            letterList.Add(m);
-            letterList.Add(n1);
-            letterList.Add(N);
-            letterList.Add(o1);
-            letterList.Add(o);
-            letterList.Add(p1);
-            letterList.Add(p);
-            letterList.Add(q1);
-            letterList.Add(q);
-            letterList.Add(r1);
-            letterList.Add(r);
-            letterList.Add(s1);
-            letterList.Add(s);
-            letterList.Add(t1);
-            letterList.Add(t);
-            letterList.Add(u1);
-            letterList.Add(u);
-            letterList.Add(v1);
-            letterList.Add(v);
-            letterList.Add(w1);
-            letterList.Add(w);
-            letterList.Add(x1);
-            letterList.Add(x);
-            letterList.Add(y1);
-            letterList.Add(y);
-            letterList.Add(z1);
-            letterList.Add(z);
-            letterList.Add(aa1);
-            letterList.Add(aa2);
-            letterList.Add(aa3);
-            letterList.Add(aa4);
-            letterList.Add(aa5);
-            letterList.Add(aa6);
-            letterList.Add(aa7);
-            letterList.Add(aa8);
-            letterList.Add(aa9);
-            letterList.Add(aa10);
-            letterList.Add(aa11);
-            letterList.Add(aa12);
-            letterList.Add(aa13);
-            letterList.Add(aa14);
+            letterList.Add("a");
+            letterList.Add("A");
+            letterList.Add("b");
+            letterList.Add("B");
+            letterList.Add("c");
+            letterList.Add("C");
+            letterList.Add("d");
+            letterList.Add("D");
+            letterList.Add("e");
+            letterList.Add("E");
+            letterList.Add("f");
+            letterList.Add("F");
+            letterList.Add("g");
+            letterList.Add("G");
+            letterList.Add("h");
+            letterList.Add("H");
+            letterList.Add("i");
+            letterList.Add("I");
+            letterList.Add("j");
+            letterList.Add("J");
+            letterList.Add("k");
+            letterList.Add("K");
+            letterList.Add("l");
+            letterList.Add("L");
+            letterList.Add("m");
+            letterList.Add("M");
+            letterList.Add("n");
+            letterList.Add("N");
+            letterList.Add("o");
+            letterList.Add("O");
+            letterList.Add("p");
+            letterList.Add("P");
+            letterList.Add("q");
+            letterList.Add("Q");
+            letterList.Add("r");
+            letterList.Add("R");
+            letterList.Add("s");
+            letterList.Add("S");
+            letterList.Add("t");
+            letterList.Add("T");
+            letterList.Add("u");
+            letterList.Add("U");
+            letterList.Add("v");
+            letterList.Add("V");
+            letterList.Add("w");
+            letterList.Add("W");
+            letterList.Add("x");
+            letterList.Add("X");
+            letterList.Add("y");
+            letterList.Add("Y");
+            letterList.Add("Z"); // the pool has no lowercase z
+            letterList.Add("Z");
+            letterList.Add("<");
+            letterList.Add(">");
+            letterList.Add("?");
+            letterList.Add("@");
+            letterList.Add("~");
+            letterList.Add("#");
+            letterList.Add("}");
+            letterList.Add("{");
+            letterList.Add("]");
+            letterList.Add("[");
+            letterList.Add("*");
+            letterList.Add("&");
+            letterList.Add("%");
+            letterList.Add("$");
 
             userSymbol = scene.content.Load<Texture2D>("Assets/PHPSymbols/TerminalSymbol1");
             userSymbolGlow = scene.content.Load<Texture2D>("Assets/PHPSymbols/TerminalSymbol1Glow");
@@ -256,21 +187,20 @@ namespace PuzzleGame.GameObjects
         {
             //pick a random letter for the decode effect
             randomizeText = random.Next(0, letterList.Count);
-            bolloxString = new string[1];
-            bolloxString[0] = letterList[randomizeText];
+            randomLetter = new string[1];
+            randomLetter[0] = letterList[randomizeText];
 
             //decode prgram
             if (Operate == true)
             {
-                counter2 += 1;
-                if (counter2 >= deCodeSpeed)
+                decodeCounter += 1;
+                if (decodeCounter >= deCodeSpeed)
                 {
                     // Only the first message in messageList is decoded; LoadString clears the list
                     // so there is only ever one.
-                    string answer = (string)(messageList[0][enumBINT]);
-                    savedString[enumBINT] = answer;
-                    enumBINT += 1;
-                    enumBINTAfter += 1;
+                    savedString[decodeIndex] = messageList[0][decodeIndex];
+                    decodeIndex += 1;
+                    nextDecodeIndex += 1;
 
                     // Finishes once the last slot of savedString holds the last character. Because
                     // characters are filled in order, this is true only when the whole message is
@@ -281,14 +211,12 @@ namespace PuzzleGame.GameObjects
                         // Console line numbers only ever rise; the Place loop below re-ranks lines
                         // by list order.
                         ListYPos += 1;
-                        string resultString = String.Join("", savedString);
-                        StringPos result = new StringPos(coursorPos, resultString, ListYPos);
-                        resultList.Add(result);
+                        resultList.Add(new StringPos(coursorPos, String.Join("", savedString), ListYPos));
                         Operate = false;
                     }
                     // With deCodeSpeed 3, one character is revealed every third frame, so a
                     // 12-character word takes 36 frames.
-                    counter2 = 0;
+                    decodeCounter = 0;
                 }
             }
 
@@ -430,17 +358,17 @@ namespace PuzzleGame.GameObjects
         public List<string[]> LoadString(string word)
         {
             messageList.Clear();
-            enumBINT = 0;
-            enumBINTAfter = 1;
+            decodeIndex = 0;
+            nextDecodeIndex = 1;
 
-            char[] messageChar1 = word.ToCharArray();
-            string[] messageString1 = new string[Enumerable.Count(messageChar1)];
+            char[] messageChars = word.ToCharArray();
+            string[] messageStrings = new string[Enumerable.Count(messageChars)];
 
-            for (int i = 0; i < Enumerable.Count(messageChar1); i++)
+            for (int i = 0; i < Enumerable.Count(messageChars); i++)
             {
-                messageString1[i] = messageChar1[i].ToString();
+                messageStrings[i] = messageChars[i].ToString();
             }
-            messageList.Add(messageString1);
+            messageList.Add(messageStrings);
             // Allocated fresh for each word, so slots not yet decoded are null and are never
             // drawn.
             savedString = new string[messageList[0].Length];
@@ -463,11 +391,11 @@ namespace PuzzleGame.GameObjects
             {
                 // Draws the characters revealed so far, then a random placeholder in the next
                 // slot. Both are shifted 10 pixels left to cancel the +10 in coursorPos.
-                for (int i = 0; i < enumBINT; i++)
+                for (int i = 0; i < decodeIndex; i++)
                 {
                     classSprite.DrawString(PuzzleGame1.fontA12, savedString[i], position + new Vector2((i * fontWidth) - 10, 70), Color.DarkSeaGreen);
                 }
-                classSprite.DrawString(PuzzleGame1.fontA12, bolloxString[0], position + new Vector2((enumBINT * fontWidth) - 10, 70), Color.YellowGreen);
+                classSprite.DrawString(PuzzleGame1.fontA12, randomLetter[0], position + new Vector2((decodeIndex * fontWidth) - 10, 70), Color.YellowGreen);
             }
 
             //console
