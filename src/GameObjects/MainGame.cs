@@ -247,12 +247,12 @@ namespace PuzzleGame.GameObjects
                 classSprite.DrawString(PuzzleGame1.fontA10, "Diff: " + mainScene.difficultyString, new Vector2(20, 660), Color.White);
 
                 //---timer--- 
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.a + "", new Vector2(20, 500), Color.White);
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.b + "", new Vector2(20, 520), Color.White);
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.c + "", new Vector2(20, 540), Color.White);
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.d + "", new Vector2(20, 560), Color.White);
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.e + "", new Vector2(20, 580), Color.White);
-                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.f + "", new Vector2(20, 600), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT2 + "", new Vector2(20, 500), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT1 + "", new Vector2(20, 520), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT3Above97 + "", new Vector2(20, 540), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT3Between95And97 + "", new Vector2(20, 560), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT3Between95And99 + "", new Vector2(20, 580), Color.White);
+                classSprite.DrawString(PuzzleGame1.fontA10, mainScene.timer.penaltyHitsT3Between90And95 + "", new Vector2(20, 600), Color.White);
 
 
                 classSprite.DrawString(PuzzleGame1.fontA10, "Holder: " + mainScene.enemyScoreBar.scoreBar.totalEnemyScoreHolder, new Vector2(870, 60), Color.White);

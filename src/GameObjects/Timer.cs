@@ -64,19 +64,19 @@ public class Timer
 
         public float levelMultiplier;
         private int clockTickTimer = 0;
-        private int clockPositionX = -360;
+        private int clockOffsetY = -360;
         BoolTexture roundDot;
         internal static int TotalRunningTime;
         private double runTimeHolder;
         private double diffLevelPenalty;
         private int diffStartingTime;
         public int realTimerLimit;
-        public int a;
-        public int b;
-        public int c;
-        public int d;
-        public int e;
-        public int f;
+        public int penaltyHitsT2;
+        public int penaltyHitsT1;
+        public int penaltyHitsT3Above97;
+        public int penaltyHitsT3Between95And97;
+        public int penaltyHitsT3Between95And99;
+        public int penaltyHitsT3Between90And95;
         private int flashClockFace;
         bool startGameOverAnimations;
         private Vector2 clockFacePos;
@@ -212,9 +212,8 @@ public class Timer
             clockFaceRed = scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockFaceRed");
             clockFace = clockFaceBlue;
             clockFaceOverlay = scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockFaceOverlay");
-            // clockPositionX is used as a vertical offset here and below, placing the clock 360 px
-            // above the scene centre.
-            mainClock = new ClockSpinner(this.scene, (Scene.SceneOffSet + new Vector2(0, clockPositionX + clockFaceBorder.Height / 2)), 0);
+            // clockOffsetY places the clock 360 px above the scene centre, here and below.
+            mainClock = new ClockSpinner(this.scene, (Scene.SceneOffSet + new Vector2(0, clockOffsetY + clockFaceBorder.Height / 2)), 0);
             LHSspinner = new ClockSpinner(this.scene, (Scene.SceneOffSet + new Vector2(-170, -250)), 1);
             RHSspinner = new ClockSpinner(this.scene, (Scene.SceneOffSet + new Vector2(170, -250)), 1);
             // One dot per allowed move, spread evenly around a full circle. Example: maxMoves 10
@@ -246,9 +245,9 @@ public class Timer
             lockingGatesList.ElementAt(2).pos = new Vector2(Scene.SceneOffSet.X - (lockingGatesList.ElementAt(0)).texture.Width * 2, Scene.SceneOffSet.Y - (lockingGatesList.ElementAt(0)).texture.Height *2);
             lockingGatesList.ElementAt(3).pos = new Vector2(Scene.SceneOffSet.X + (lockingGatesList.ElementAt(3)).texture.Width, Scene.SceneOffSet.Y - (lockingGatesList.ElementAt(3)).texture.Height *2);
 
-            clockFacePos = Scene.SceneOffSet + new Vector2(-(clockFaceOverlay.Width / 2), clockPositionX);
+            clockFacePos = Scene.SceneOffSet + new Vector2(-(clockFaceOverlay.Width / 2), clockOffsetY);
 
-            clockFaceBorderPos = Scene.SceneOffSet + new Vector2(-(clockFaceBorder.Width / 2), clockPositionX);
+            clockFaceBorderPos = Scene.SceneOffSet + new Vector2(-(clockFaceBorder.Width / 2), clockOffsetY);
 
         }
         public void Update(GameTime gameTime)
@@ -347,29 +346,29 @@ public class Timer
                 // s left is above both 59.7 and 59.73, so T2 and T1 both apply.
                 if (goalTimeHolder > realTimerLimit * 0.995 && goalTimeHolder < realTimerLimit)
                 {
-                    timePenalty = timePenalty  + timePenaltyT2; a++;
+                    timePenalty = timePenalty  + timePenaltyT2; penaltyHitsT2++;
                     }
                 if (goalTimeHolder > realTimerLimit * 0.9955 && goalTimeHolder < realTimerLimit)
                 {
-                    timePenalty = timePenalty + timePenaltyT1; b++;
+                    timePenalty = timePenalty + timePenaltyT1; penaltyHitsT1++;
                 }
                 if (goalTimeHolder > realTimerLimit * 0.97 && goalTimeHolder < realTimerLimit * 0.995)
                 {
-                    timePenalty = timePenalty + timePenaltyT3; c++;
+                    timePenalty = timePenalty + timePenaltyT3; penaltyHitsT3Above97++;
                 }
                 // A value cannot be above 97 percent and below 95 percent at once, so this band
                 // never matches.
                 if (goalTimeHolder > realTimerLimit * 0.97 && goalTimeHolder < realTimerLimit * 0.95)
                 {
-                    timePenalty = timePenalty + timePenaltyT3; d++;
+                    timePenalty = timePenalty + timePenaltyT3; penaltyHitsT3Between95And97++;
                 }
                 if (goalTimeHolder > realTimerLimit * 0.95 && goalTimeHolder < realTimerLimit * 0.99)
                 {
-                    timePenalty = timePenalty + timePenaltyT3; e++;
+                    timePenalty = timePenalty + timePenaltyT3; penaltyHitsT3Between95And99++;
                 }
                 if (goalTimeHolder < realTimerLimit * 0.95 && goalTimeHolder > realTimerLimit * 0.9)
                 {
-                    timePenalty = timePenalty + timePenaltyT3; f++;
+                    timePenalty = timePenalty + timePenaltyT3; penaltyHitsT3Between90And95++;
                 }
                 if (goalTimeHolder < realTimerLimit * 0.9 && goalTimeHolder > realTimerLimit * 0.8)
                 {
@@ -431,7 +430,7 @@ public class Timer
         public virtual void Draw(SpriteBatch classSprite)
         {
             classSprite.Draw(timerBarTexture1,
-            Scene.SceneOffSet + new Vector2(-(timerBarTexture1.Width / 2) - 41, clockPositionX + (timerBarTexture1.Height + 12)),
+            Scene.SceneOffSet + new Vector2(-(timerBarTexture1.Width / 2) - 41, clockOffsetY + (timerBarTexture1.Height + 12)),
             new Rectangle(0, 0, timerBar1SourceRectangle.Width, timerBar1SourceRectangle.Height),
               timerBar1Col,
            timerBar1Rot,
@@ -442,7 +441,7 @@ public class Timer
             // Width is measured from the first texture, so both bars sit symmetrically only when
             // the two textures have the same width.
             classSprite.Draw(timerBarTexture2,
-            Scene.SceneOffSet + new Vector2(timerBarTexture1.Width / 2 + 42, (clockPositionX + (timerBarTexture1.Height + 10))),
+            Scene.SceneOffSet + new Vector2(timerBarTexture1.Width / 2 + 42, (clockOffsetY + (timerBarTexture1.Height + 10))),
             new Rectangle(0, 0, timerBar2SourceRectangle.Width, timerBar2SourceRectangle.Height),
               timerBar2Col,
              timerBar2Rot,
@@ -451,7 +450,7 @@ public class Timer
          SpriteEffects.None, 1);
 
             classSprite.Draw(timerBarBorder,
-                 Scene.SceneOffSet + new Vector2(-timerBarBorder.Width / 2, clockPositionX+ timerBarBorder.Height/2),
+                 Scene.SceneOffSet + new Vector2(-timerBarBorder.Width / 2, clockOffsetY+ timerBarBorder.Height/2),
                  Color.White);
             LHSspinner.Draw(classSprite);
             RHSspinner.Draw(classSprite);
@@ -470,14 +469,14 @@ public class Timer
                 Vector2 txtOrigin = PuzzleGame1.fontB24.MeasureString(displaySeconds);
 
                 // dotOffset moves the text down with the clock face during the closing animation.
-                clockTxtPos = Scene.SceneOffSet + new Vector2(-txtOrigin.X/2, clockPositionX+ txtOrigin.Y + 9 + dotOffset);
+                clockTxtPos = Scene.SceneOffSet + new Vector2(-txtOrigin.X/2, clockOffsetY+ txtOrigin.Y + 9 + dotOffset);
                 classSprite.DrawString(PuzzleGame1.fontB24, displaySeconds, clockTxtPos, Color.White);
             }
                 foreach (BoolTexture roundDot in roundDotList)
                 {
                     if (roundDot.draw == true)
                     {
-                        clockDotsPos = Scene.SceneOffSet + new Vector2(0, clockPositionX+ (roundDot.texture.Height / 2) + dotOffset);
+                        clockDotsPos = Scene.SceneOffSet + new Vector2(0, clockOffsetY+ (roundDot.texture.Height / 2) + dotOffset);
                         
                         classSprite.Draw(roundDot.texture, clockDotsPos, new Rectangle(0, 0, roundDot.texture.Width, roundDot.texture.Height),
                             roundDot.colour,
