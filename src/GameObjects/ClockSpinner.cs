@@ -30,18 +30,12 @@ namespace PuzzleGame.GameObjects
 
                 // Opposite signs make neighbouring parts spin in opposite directions; the values
                 // are radians per frame.
-                ClockSpinnerComp spinner1 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp1"), position, .001f);
-                spinnerList.Add(spinner1);
-                ClockSpinnerComp spinner2 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp2"), position, -.003f);
-                spinnerList.Add(spinner2);
-                ClockSpinnerComp spinner3 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp3"), position, .006f);
-                spinnerList.Add(spinner3);
-                ClockSpinnerComp spinner4 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp4"), position, -.005f);
-                spinnerList.Add(spinner4);
-                ClockSpinnerComp spinner5 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp5"), position, -.003f);
-                spinnerList.Add(spinner5);
-                ClockSpinnerComp spinner6 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp6"), position, .001f);
-                spinnerList.Add(spinner6);
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp1"), position, .001f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp2"), position, -.003f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp3"), position, .006f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp4"), position, -.005f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp5"), position, -.003f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/Clock/Components/clockComp6"), position, .001f));
             }
 
             if (type == 1)
@@ -50,18 +44,12 @@ namespace PuzzleGame.GameObjects
 
                 // Parts are added out of numeric order, and list order is draw order, so element3
                 // and element5 end up on top.
-                ClockSpinnerComp spinner1 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element1"), position, -.001f);
-                spinnerList.Add(spinner1);
-                ClockSpinnerComp spinner2 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element2"), position, .003f);
-                spinnerList.Add(spinner2);
-                ClockSpinnerComp spinner4 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element4"), position, -.006f);
-                spinnerList.Add(spinner4);
-                ClockSpinnerComp spinner6 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element6"), position, .005f);
-                spinnerList.Add(spinner6);
-                ClockSpinnerComp spinner3 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element3"), position, .0003f);
-                spinnerList.Add(spinner3);
-                ClockSpinnerComp spinner5 = new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element5"), position, -.001f);
-                spinnerList.Add(spinner5);
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element1"), position, -.001f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element2"), position, .003f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element4"), position, -.006f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element6"), position, .005f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element3"), position, .0003f));
+                spinnerList.Add(new ClockSpinnerComp(scene.content.Load<Texture2D>("Assets/Textures/MainScene/Timer/SideSpinners/element5"), position, -.001f));
             }
             // Centring the origin lets the reservoir sit on the same point the parts rotate
             // around.

@@ -49,7 +49,7 @@ namespace PuzzleGame.GameObjects
             //creates rectangle based on texture size
             sourceRectangle = new Rectangle(0, 0, texture.Width, texture.Height);
             //find center of rectangle for collision
-            origin = new Vector2((float)(texture.Width / 2), (float)(texture.Height / 2));
+            origin = new Vector2(texture.Width / 2, texture.Height / 2);
             //setting inital colour when created
             color = Color.White;
             scale = 1;

@@ -18,7 +18,7 @@ namespace PuzzleGame.GameObjects
 
         public Scene scene;
 
-        public Random random1;
+        public Random random;
         public int randomColour;
         public Color goalColour;
         public string goalColourString;
@@ -66,11 +66,11 @@ namespace PuzzleGame.GameObjects
 
         public PointManager(Scene scene)
         {
-            random1 = new Random();
+            random = new Random();
 
             // Random.Next(1, 5) returns 1 to 4 inclusive, one value for each branch of
             // RandomGoalColour.
-            randomColour = random1.Next(1, 5);
+            randomColour = random.Next(1, 5);
             RandomGoalColour();
             holdGoalColour = true;
 
@@ -150,7 +150,7 @@ namespace PuzzleGame.GameObjects
         {
             // The new goal only appears on the next Update, so this round is still scored against
             // the current goal.
-            randomColour = random1.Next(1, 5);
+            randomColour = random.Next(1, 5);
             // The threshold is tested before this round's points go into trojanPointHolder, so
             // reaching it deploys on the following round. Casual mode (3) never deploys.
             if (trojanPointHolder >= pointsToNextTrojan && scene.GAMEMODE != 3)

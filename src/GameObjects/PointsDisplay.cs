@@ -74,8 +74,7 @@ namespace PuzzleGame.GameObjects
                     startTime = false;
 					countTimerRef = 0;
 
-					int abs = Math.Abs(Pointsholder);
-					scene._pointParticals.Generate(abs, destination);
+					scene._pointParticals.Generate(Math.Abs(Pointsholder), destination);
                     if (destination == scene.playerScoreBar.bottomSpinner.mainPosition)
                         scene.playerScoreBar.bottomSpinner.isSpinning = true;
                         else if (destination == scene.enemyScoreBar.bottomSpinner.mainPosition)

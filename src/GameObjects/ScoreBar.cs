@@ -16,7 +16,6 @@ namespace PuzzleGame.GameObjects
         public Vector2 thisPosition;
         public List<Shield> shieldList = new List<Shield>();
         public bool overScore = true;
-        public float arghs;
         private Scene scene;
         private bool isPlayer;
         private int highestShieldNumber;

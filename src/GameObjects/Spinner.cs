@@ -51,23 +51,12 @@ namespace PuzzleGame.GameObjects
 
             // The third argument gives each layer its own speed. The sign alternates between some
             // layers so they turn against each other.
-            SpinnerComponent tempComponent = new SpinnerComponent(componentTexture1, mainPosition, 0.1f);
-            spinnerList.Add(tempComponent);
-
-            SpinnerComponent tempComponent2 = new SpinnerComponent(componentTexture2, mainPosition, -0.03f);
-            spinnerList.Add(tempComponent2);
-
-            SpinnerComponent tempComponent3 = new SpinnerComponent(componentTexture3, mainPosition, 0.06f);
-            spinnerList.Add(tempComponent3);
-
-            SpinnerComponent tempComponent4 = new SpinnerComponent(componentTexture4, mainPosition, -0.05f);
-            spinnerList.Add(tempComponent4);
-
-            SpinnerComponent tempComponent5 = new SpinnerComponent(componentTexture5, mainPosition, 0.1f);
-            spinnerList.Add(tempComponent5);
-
-            SpinnerComponent tempComponent6 = new SpinnerComponent(componentTexture6, mainPosition, 0.1f);
-            spinnerList.Add(tempComponent6);
+            spinnerList.Add(new SpinnerComponent(componentTexture1, mainPosition, 0.1f));
+            spinnerList.Add(new SpinnerComponent(componentTexture2, mainPosition, -0.03f));
+            spinnerList.Add(new SpinnerComponent(componentTexture3, mainPosition, 0.06f));
+            spinnerList.Add(new SpinnerComponent(componentTexture4, mainPosition, -0.05f));
+            spinnerList.Add(new SpinnerComponent(componentTexture5, mainPosition, 0.1f));
+            spinnerList.Add(new SpinnerComponent(componentTexture6, mainPosition, 0.1f));
         }
 
         public void Update(GameTime gameTime)

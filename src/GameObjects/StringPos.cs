@@ -10,11 +10,11 @@ namespace PuzzleGame.GameObjects
         public string String;
         public Vector2 Pos; 
         public int Place;
-        public StringPos(Vector2 Pos2, string String, int Place)
+        public StringPos(Vector2 position, string String, int Place)
         {
             this.String = String;
             this.Place = Place;
-            this.Pos = new Vector2(Pos2.X, Pos2.Y);
+            this.Pos = new Vector2(position.X, position.Y);
         }
 
         public int place

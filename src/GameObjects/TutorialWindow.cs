@@ -116,7 +116,7 @@ namespace PuzzleGame.GameObjects
         /// Text colour channels rise by 1 per frame toward 60, 179 and 113. The last one is reached
         /// after 179 drawn frames.
         /// </summary>
-        int col1; int col2; int col3;
+        int textRed; int textGreen; int textBlue;
 
         Texture2D symbol;
         Vector2 symbolPos;
@@ -420,9 +420,7 @@ namespace PuzzleGame.GameObjects
                     messageList.Add(SplashMessage9);
                     // pageNumber is 1 here, so the window opens on the first message.
                     string message = messageList.ElementAt(pageNumber - 1);
-                    string[] temp = message.Split(PuzzleGame1.newLine);
-
-                    messageArray = temp;
+                    messageArray = message.Split(PuzzleGame1.newLine);
                     #endregion
 
                     #region  List of animated sprites
@@ -579,9 +577,7 @@ namespace PuzzleGame.GameObjects
                     messageList.Add(SplashMessage6);
                     messageList.Add(SplashMessage8);
                     string message = messageList.ElementAt(pageNumber - 1);
-                    string[] temp = message.Split(PuzzleGame1.newLine);
-
-                    messageArray = temp;
+                    messageArray = message.Split(PuzzleGame1.newLine);
                     #endregion
 
                     #region  List of animated sprites
@@ -679,8 +675,7 @@ namespace PuzzleGame.GameObjects
 
                 // Single-page levels never fill messageList. messageArray is the only text source,
                 // and NextPage is never reached because noOfPages is 0.
-                string[] temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
             }
             if (scene.LEVEL == 3 )
             {
@@ -701,8 +696,7 @@ namespace PuzzleGame.GameObjects
                                        " Node you can take their Shield to/" +
                                        " reenforce your own Firewall. ";
 
-                string[] temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
             }
 
             if (scene.LEVEL == 4 )
@@ -721,10 +715,7 @@ namespace PuzzleGame.GameObjects
                                        " will tell you how many more Trojans/" +
                                        " are needed to take the Shield out. ";
 
-                string[] temp;
-
-                temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
 
                 displayNotch = true;
 
@@ -755,8 +746,7 @@ namespace PuzzleGame.GameObjects
                                        " If your timer goes to zero you'll be/" +
                                        "             locked out! ";
 
-                string[] temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;               
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
             }
 
             if (scene.LEVEL == 7 )
@@ -784,8 +774,7 @@ namespace PuzzleGame.GameObjects
                                        "      possible before your trojan is/" +
                                        "              back-hacked! ";
 
-                string[] temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
             }
 
             if (scene.LEVEL == 8 )
@@ -806,8 +795,7 @@ namespace PuzzleGame.GameObjects
                                        "  System is to weaken their Firewall/" +
                                        "  and take out their shields.  ";
 
-                string[] temp = SplashMessage.Split(PuzzleGame1.newLine);
-                messageArray = temp;
+                messageArray = SplashMessage.Split(PuzzleGame1.newLine);
             }
         }
 
@@ -850,11 +838,11 @@ namespace PuzzleGame.GameObjects
             {
                 if (draw == true)
                 {
-                    if (col1 < 60){col1++;}
-                    if (col2 < 179){col2++;}
-                    if (col3 < 113){col3++;}
+                    if (textRed < 60){textRed++;}
+                    if (textGreen < 179){textGreen++;}
+                    if (textBlue < 113){textBlue++;}
 
-                    textCol = new Color(col1, col2, col3, colorValue);
+                    textCol = new Color(textRed, textGreen, textBlue, colorValue);
 
                     if (fontColValue > 1) 
                     { 
@@ -1008,8 +996,7 @@ namespace PuzzleGame.GameObjects
             // pageNumber must be between 1 and messageList.Count. Going past the list makes
             // ElementAt throw.
             string message = messageList.ElementAt(pageNumber - 1);
-            string[] temp = message.Split(PuzzleGame1.newLine);
-            messageArray = temp;
+            messageArray = message.Split(PuzzleGame1.newLine);
 
             if (pageNumber == noOfPages)
             {
@@ -1042,8 +1029,7 @@ namespace PuzzleGame.GameObjects
                 //-- Buttons and Panel Shadow -------------
                 if (hasAnimatedSprites == true)
                 {
-                   Vector2 tempPos = screenPos;
-                   tempPos = screenPos + new Vector2(25, 15);
+                   Vector2 tempPos = screenPos + new Vector2(25, 15);
                    // The large window overrides the button positions from the constructor and
                    // LoadScreen every frame.
                    buttonPos = screenPos + new Vector2(280, 312);

@@ -8,7 +8,6 @@ using System.Net;
 using System.Collections.Generic;
 using System.Text;
 using System.Security.Cryptography;
-using System.Management;
 using System.Timers;
 using System.Linq;
 using System.ComponentModel;
