@@ -358,35 +358,35 @@ namespace PuzzleGame.GameManagment
                     //big rect movement realm, left/right
                     if (newState.DPad.Up == ButtonState.Pressed && newState.DPad.Left == ButtonState.Pressed || (leftStick.X < 0 && leftStick.Y > 0))
                     {
-                        MainGame.mainScene.keyControls.big1 = true;
+                        MainGame.mainScene.keyControls.bigTopLeft = true;
                     }
                     else
                     {
-                        MainGame.mainScene.keyControls.big1 = false;
+                        MainGame.mainScene.keyControls.bigTopLeft = false;
                     }
                     if (newState.DPad.Up == ButtonState.Pressed && newState.DPad.Right == ButtonState.Pressed || (leftStick.X > 0 && leftStick.Y > 0))
                     {
-                        MainGame.mainScene.keyControls.big2 = true;
+                        MainGame.mainScene.keyControls.bigTopRight = true;
                     }
                     else
                     {
-                        MainGame.mainScene.keyControls.big2 = false;
+                        MainGame.mainScene.keyControls.bigTopRight = false;
                     }
                     if (newState.DPad.Down == ButtonState.Pressed && newState.DPad.Right == ButtonState.Pressed || (leftStick.X > 0 && leftStick.Y < 0))
                     {
-                        MainGame.mainScene.keyControls.big3 = true;
+                        MainGame.mainScene.keyControls.bigBottomRight = true;
                     }
                     else
                     {
-                        MainGame.mainScene.keyControls.big3 = false;
+                        MainGame.mainScene.keyControls.bigBottomRight = false;
                     }
                     if (newState.DPad.Down == ButtonState.Pressed && newState.DPad.Left == ButtonState.Pressed || (leftStick.X < 0 && leftStick.Y < 0))
                     {
-                        MainGame.mainScene.keyControls.big4 = true;
+                        MainGame.mainScene.keyControls.bigBottomLeft = true;
                     }
                     else
                     {
-                        MainGame.mainScene.keyControls.big4 = false;
+                        MainGame.mainScene.keyControls.bigBottomLeft = false;
                     }
                     // Rotation is set only on selected big rectangles but cleared on all of them.
                     // A rectangle that loses selection mid-rotation still stops.

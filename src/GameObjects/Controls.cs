@@ -14,17 +14,17 @@ namespace PuzzleGame.GameObjects
         public Texture2D refMap;
         private Color[,] pixlesMapRef;
         public Vector2 controlScreenOffset;
-        public Color test;
+        public Color mapColour;
 
         public bool mainUp = false;
         public bool mainDown = false;
         public bool mainLeft = false;
         public bool mainRight = false;
 
-        public bool big1 = false;
-        public bool big2 = false;
-        public bool big3 = false;
-        public bool big4 = false;
+        public bool bigTopLeft = false;
+        public bool bigTopRight = false;
+        public bool bigBottomRight = false;
+        public bool bigBottomLeft = false;
 
         /// <summary>
         /// This is static and shared by every Controls instance. It switches between the held-key
@@ -75,7 +75,7 @@ namespace PuzzleGame.GameObjects
                         // 1..Height-1, so the lookup cannot go out of range.
                         Color colour = pixlesMapRef[mouseState.X - (int)controlScreenOffset.X, mouseState.Y - (int)controlScreenOffset.Y];
                         Vector2 mousePos = new Vector2(mouseState.X - (int)controlScreenOffset.X, mouseState.Y - (int)controlScreenOffset.Y);
-                        test = colour;
+                        mapColour = colour;
 
                         //Colour Selection
                         if (!spaceBarSetting)
@@ -138,41 +138,41 @@ namespace PuzzleGame.GameObjects
                             //TopLeft
                             else if (mousePos.X < 205 && mousePos.Y < 185)
                             {
-                                big1 = true;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = true;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                             }
                             //TopRight
                             else if (mousePos.X > 205 && mousePos.Y < 185)
                             {
-                                big1 = false;
-                                big2 = true;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = true;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                             }
                             //BottomRight
                             else if (mousePos.X > 205 && mousePos.Y > 185)
                             {
-                                big1 = false;
-                                big2 = false;
-                                big3 = true;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = true;
+                                bigBottomLeft = false;
                             }
                             //BottomLeft
                             else if (mousePos.X < 205 && mousePos.Y > 185)
                             {
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = true;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = true;
                             }
                             else
                             {
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                             }
                         }
                         else //Space Bar is On
@@ -181,115 +181,115 @@ namespace PuzzleGame.GameObjects
                             if (colour.Equals(new Color(212, 85, 0, 255)))
                             {
                                 mainUp = true; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(0, 0, 0, 0)))
                             {
                                 mainUp = false; mainDown = true; mainLeft = false; mainRight = false;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(255, 170, 170, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = true;
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(255, 179, 128, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = true; mainRight = false;
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             //DOWN RIGHT CORNER
                             else if (colour.Equals(new Color(82, 138, 150, 255)))
                             {
                                 mainUp = true; mainDown = false; mainLeft = false; mainRight = true;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(53, 101, 177, 255)))
                             {
                                 mainUp = false; mainDown = true; mainLeft = false; mainRight = true;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             //DOWN LEFT CORNER
                             else if (colour.Equals(new Color(119, 186, 233, 255)))
                             {
                                 mainUp = false; mainDown = true; mainLeft = true; mainRight = false;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(0, 216, 128, 255)))
                             {
                                 mainUp = true; mainDown = false; mainLeft = true; mainRight = false;
-                                big1 = false; big2 = false; big3 = false; big4 = false;
+                                bigTopLeft = false; bigTopRight = false; bigBottomRight = false; bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             else if (colour.Equals(new Color(255, 85, 85, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = true;
                             }
                             //TL
                             else if (colour.Equals(new Color(128, 0, 0, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = true;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = true;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = false;
                             }
                             //TR
                             else if (colour.Equals(new Color(166, 90, 167, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false;
-                                big2 = true;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = true;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = false;
                             }
                             //BR
                             else if (colour.Equals(new Color(0, 255, 0, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false;
-                                big2 = false;
-                                big3 = true;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = true;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = false;
                             }
                             //BL
                             else if (colour.Equals(new Color(194, 185, 165, 255)))
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = true;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = true;
                                 scene.mainRectangle.isSelected = false;
                             }
                             else
                             {
                                 mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                                big1 = false;
-                                big2 = false;
-                                big3 = false;
-                                big4 = false;
+                                bigTopLeft = false;
+                                bigTopRight = false;
+                                bigBottomRight = false;
+                                bigBottomLeft = false;
                                 scene.mainRectangle.isSelected = false;
                             }
                         }
@@ -297,10 +297,10 @@ namespace PuzzleGame.GameObjects
                     else
                     {
                         mainUp = false; mainDown = false; mainLeft = false; mainRight = false;
-                        big1 = false;
-                        big2 = false;
-                        big3 = false;
-                        big4 = false;
+                        bigTopLeft = false;
+                        bigTopRight = false;
+                        bigBottomRight = false;
+                        bigBottomLeft = false;
                     }
                 }
 
@@ -459,9 +459,9 @@ namespace PuzzleGame.GameObjects
                         //Top Left
                         if (rect.place == "TL" && scene.TRselected == false && scene.BRselected == false && scene.BLselected == false)
                         {
-                            // && binds tighter than ||, so this means (A and W held) or big1. The
+                            // && binds tighter than ||, so this means (A and W held) or bigTopLeft. The
                             // other three corners follow the same pattern.
-                            if (Keyboard.GetState().IsKeyDown(Keys.A) && Keyboard.GetState().IsKeyDown(Keys.W) || big1 == true)
+                            if (Keyboard.GetState().IsKeyDown(Keys.A) && Keyboard.GetState().IsKeyDown(Keys.W) || bigTopLeft == true)
                             {
                                 rect.isSelected = true;
                                 scene.TLselected = true;
@@ -475,7 +475,7 @@ namespace PuzzleGame.GameObjects
                         //Top Right
                         if (rect.place == "TR" && scene.TLselected == false && scene.BRselected == false && scene.BLselected == false)
                         {
-                            if (Keyboard.GetState().IsKeyDown(Keys.W) && Keyboard.GetState().IsKeyDown(Keys.D) || big2 == true)
+                            if (Keyboard.GetState().IsKeyDown(Keys.W) && Keyboard.GetState().IsKeyDown(Keys.D) || bigTopRight == true)
                             {
                                 rect.isSelected = true;
                                 scene.TRselected = true;
@@ -489,7 +489,7 @@ namespace PuzzleGame.GameObjects
                         //Bottom Right
                         if (rect.place == "BR" && scene.TRselected == false && scene.TLselected == false && scene.BLselected == false)
                         {
-                            if (Keyboard.GetState().IsKeyDown(Keys.D) && Keyboard.GetState().IsKeyDown(Keys.S) || big3 == true)
+                            if (Keyboard.GetState().IsKeyDown(Keys.D) && Keyboard.GetState().IsKeyDown(Keys.S) || bigBottomRight == true)
                             {
                                 rect.isSelected = true;
                                 scene.BRselected = true;
@@ -503,7 +503,7 @@ namespace PuzzleGame.GameObjects
                         //Bottom Left
                         if (rect.place == "BL" && scene.TRselected == false && scene.TLselected == false && scene.BRselected == false)
                         {
-                            if (Keyboard.GetState().IsKeyDown(Keys.S) && Keyboard.GetState().IsKeyDown(Keys.A) || big4 == true)
+                            if (Keyboard.GetState().IsKeyDown(Keys.S) && Keyboard.GetState().IsKeyDown(Keys.A) || bigBottomLeft == true)
                             {
                                 rect.isSelected = true;
                                 scene.BLselected = true;
