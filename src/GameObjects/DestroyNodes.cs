@@ -243,7 +243,7 @@ namespace PuzzleGame.GameObjects
         {
             if(specialNodeList.Count > 1)
             {
-                int check;
+                int sameRow;
                 foreach (Node node in specialNodeList)
                 {
                     foreach (Node node2 in specialNodeList)
@@ -253,12 +253,12 @@ namespace PuzzleGame.GameObjects
                             if(node.gridPoint.X == node2.gridPoint.X-1 && node.gridPoint.Y == node2.gridPoint.Y)
                             {
                                 // Always true here, since the test above already requires equal Y,
-                                // so check is 1.
+                                // so sameRow is 1.
                                 if(node.gridPoint.Y == node2.gridPoint.Y)
                                 {
-                                    check = 1;
+                                    sameRow = 1;
                                 }else{
-                                    check = 0;
+                                    sameRow = 0;
                                 }
                                 foreach (NodeRectangle nodeRect in scene.NodeRectList)
                                 {
@@ -272,7 +272,7 @@ namespace PuzzleGame.GameObjects
                                                 {
                                                     if (nodeRect2 == nodeRect3.nodeBelow && nodeRect2.gridPoint == node2.gridPoint)
                                                     {
-                                                        node.TrojanMeetsShield(nodeRect, node, nodeRect1, nodeRect2, node2, nodeRect3, check);
+                                                        node.TrojanMeetsShield(nodeRect, node, nodeRect1, nodeRect2, node2, nodeRect3, sameRow);
                                                         return;
                                                     }
                                                 }

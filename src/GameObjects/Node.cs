@@ -267,8 +267,7 @@ namespace PuzzleGame.GameObjects
 
         public void Explosion(Vector2 NRpos, Color actualCol, int flashBoolCounter)
         {
-            ExplodeNodes n = new ExplodeNodes(NRpos, actualCol, flashBoolCounter);
-            scene.explosionList.Add(n);
+            scene.explosionList.Add(new ExplodeNodes(NRpos, actualCol, flashBoolCounter));
 
             if (PuzzleGame1.Instance().mainScreen.GameSounds.playSmash == true)
             {
@@ -307,9 +306,6 @@ namespace PuzzleGame.GameObjects
 
                         n1.rot += 0.1f;
                         n2.rot += 0.1f;
-
-                        n1.position.X += 0;
-                        n2.position.X += 0;
 
                         if (NRA1 != null && NRA2 != null)
                         {
@@ -386,10 +382,6 @@ namespace PuzzleGame.GameObjects
                     isDropping = false;
                 }
             }
-            else
-            {
-                position.Y += 0;
-            }
             #endregion
 
             #region MOVING RIGHT
@@ -406,10 +398,6 @@ namespace PuzzleGame.GameObjects
                     recordPosBool = true;
                     isMovingRight = false;
                 }
-            }
-            else
-            {
-                position.X += 0;
             }
             #endregion
 
@@ -428,10 +416,6 @@ namespace PuzzleGame.GameObjects
                     isMovingLeft = false;
                 }
             }
-            else
-            {
-                position.X += 0;
-            }
             #endregion
 
             #region MOVING UP
@@ -447,10 +431,6 @@ namespace PuzzleGame.GameObjects
                     recordPosBool = true;
                     isMovingUp = false;
                 }
-            }
-            else
-            {
-                position.Y += 0;
             }
             #endregion
         }

@@ -51,7 +51,7 @@ namespace PuzzleGame.GameObjects
         public static CountDownTimer waitUntillGameOverSoundFinished = new CountDownTimer();
         public List<ExplodeNodes> explosionList = new List<ExplodeNodes>();
         int nodeHunterProb = 3;
-        Random random1 = new Random();
+        Random nodeHunterRandom = new Random();
 
         public List<ExplodeNodes> explosionNotchList = new List<ExplodeNodes>();
         #endregion game_property
@@ -224,11 +224,10 @@ namespace PuzzleGame.GameObjects
         public bool checkDestroy;
 
 
-        public int waitTwoBits;
         int waitForNodeHunter;
 
         bool nodeHunterGo;
-        int randomHolder1;
+        int nodeHunterRoll;
 
         public bool waitBeforeExitWin;
         public bool waitBeforeExitLoose;
@@ -409,24 +408,12 @@ namespace PuzzleGame.GameObjects
 
             // Six generators are spaced 70 pixels apart at x = -175 to 175, one per column, 250
             // pixels above the centre. Generators 3 and 4 carry the Trojan and Shield types.
-            NodeGenerator nodeGenerator1 = new NodeGenerator(SceneOffSet + new Vector2(-175, -250), this, null, COLOURBLIND, 1);
-
-            NodeGenerator nodeGeneratorTip2 = new NodeGenerator(SceneOffSet + new Vector2(-105, -250), this, null, COLOURBLIND, 2);
-
-            NodeGenerator nodeGeneratorTip3 = new NodeGenerator(SceneOffSet + new Vector2(-35, -250), this, "Trojan", COLOURBLIND, 3);
-
-            NodeGenerator shieldGenerator = new NodeGenerator(SceneOffSet + new Vector2(35, -250), this, "Shield", COLOURBLIND, 4);
-
-            NodeGenerator nodeGeneratorTip5 = new NodeGenerator(SceneOffSet + new Vector2(105, -250), this, null, COLOURBLIND, 5);
-
-            NodeGenerator nodeGeneratorTip6 = new NodeGenerator(SceneOffSet + new Vector2(175, -250), this, null, COLOURBLIND, 6);
-
-            nodeGenList.Add(nodeGenerator1);
-            nodeGenList.Add(nodeGeneratorTip2);
-            nodeGenList.Add(nodeGeneratorTip3);
-            nodeGenList.Add(shieldGenerator);
-            nodeGenList.Add(nodeGeneratorTip5);
-            nodeGenList.Add(nodeGeneratorTip6);
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(-175, -250), this, null, COLOURBLIND, 1));
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(-105, -250), this, null, COLOURBLIND, 2));
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(-35, -250), this, "Trojan", COLOURBLIND, 3));
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(35, -250), this, "Shield", COLOURBLIND, 4));
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(105, -250), this, null, COLOURBLIND, 5));
+            nodeGenList.Add(new NodeGenerator(SceneOffSet + new Vector2(175, -250), this, null, COLOURBLIND, 6));
 
             enemyScoreBar = new ScoreBar(this, SceneOffSet + new Vector2(320, -200), false);
             playerScoreBar = new ScoreBar(this, SceneOffSet +new Vector2(-320, -200), true);
@@ -1085,9 +1072,9 @@ namespace PuzzleGame.GameObjects
 
                 if (nodeHunterGo)
                 {
-                    randomHolder1 = random1.Next(nodeHunterProb);
+                    nodeHunterRoll = nodeHunterRandom.Next(nodeHunterProb);
 
-                    if (randomHolder1 == 1) 
+                    if (nodeHunterRoll == 1) 
                     {
                         waitForNodeHunter = 0;
                         nodeHunterGo = false;
